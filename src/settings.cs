@@ -1,0 +1,6 @@
+using System.Net.Mail;
+using System.Xml.Serialization;
+
+
+namespace MelleVik {
+}
