@@ -773,6 +773,16 @@ public partial class MED16Form : Form
 	{
 	}
 
+        private void DisposeComponents()
+        {
+            // The components container is only created when the designer adds non-control
+            // components, so it can be null.
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+
 	/// <summary>
 	/// base.Dispose runs even if DisposeComponents throws.
 	/// </summary>

@@ -1,4 +1,5 @@
 using System;
+using static Module1;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;

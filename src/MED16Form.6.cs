@@ -8,6 +8,7 @@
  * in the text boxes.
  */
 using System;
+using static Module1;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -1,0 +1,6 @@
+namespace MelleVik
+{
+    public class DetectSpike
+    {
+    }
+}
