@@ -1,0 +1,6 @@
+namespace MelleVik
+{
+    public partial class MED16Form
+    {
+    }
+}
