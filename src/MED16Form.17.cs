@@ -773,6 +773,83 @@ public partial class MED16Form : Form
 	{
 	}
 
+        private void textBoxThreshold_KeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            // Acts only on Enter. In replay mode the threshold goes into the slot for
+            // reader.selectch and is redrawn with DrawSelectChLoad; otherwise it goes into the
+            // slot for selectCh and is redrawn with DrawSelectCh. Text that TryParse rejects is
+            // reset to "-0.05", and -0.05 is stored.
+            if (e.KeyCode == Keys.Return)
+            {
+                if (ReplayMode != 0)
+                {
+                    float result = 0.0f;
+                    if (float.TryParse(this.textBoxThreshold.Text, out result))
+                    {
+                        yMThreshAry[reader.selectch] = result;
+                        DrawSelectChLoad();
+                    }
+                    else
+                    {
+                        this.textBoxThreshold.Text = "-0.05"; yMThreshAry[reader.selectch] = -0.05f;
+                        DrawSelectChLoad();
+                    }
+                }
+                else
+                {
+                    float result = 0.0f;
+                    if (float.TryParse(textBoxThreshold.Text, out result))
+                    {
+                        yMThreshAry[selectCh] = result;
+                        DrawSelectCh();
+                    }
+                    else
+                    {
+                        this.textBoxThreshold.Text = "-0.05";yMThreshAry[selectCh] = -0.05f;
+                        DrawSelectCh();
+                    }
+                }
+            }
+        }
+
+        private void textBoxEp1_KeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
+        {
+            // Acts only on Enter and follows the same replay and live split as the threshold box,
+            // writing to EPThreshAry1 with 10 as the fallback. The text is parsed a second time
+            // after TryParse succeeds, which gives the same value.
+            if (e.KeyCode == Keys.Return)
+            {
+                if (ReplayMode != 0)
+                {
+                    float result = 0.0f;
+                    if (float.TryParse(this.textBoxEp1.Text, out result))
+                    {
+                        float result_1 = float.Parse(this.textBoxEp1.Text); EPThreshAry1[reader.selectch] = result_1;
+                        DrawSelectChLoad();
+                    }
+                    else
+                    {
+                        this.textBoxEp1.Text = "10";EPThreshAry1[reader.selectch] = 10.0f;
+                        DrawSelectChLoad();
+                    }
+                }
+                else
+                {
+                    float result = 0.0f;
+                    if (float.TryParse(textBoxEp1.Text, out result))
+                    {
+                        result = float.Parse(this.textBoxEp1.Text); EPThreshAry1[selectCh] = result;
+                        DrawSelectCh();
+                    }
+                    else
+                    {
+                        this.textBoxEp1.Text = "10"; EPThreshAry1[selectCh] = 10.0f;
+                        DrawSelectCh();
+                    }
+                }
+            }
+        }
+
         private void DisposeComponents()
         {
             // The components container is only created when the designer adds non-control

@@ -141,18 +141,18 @@ namespace MelleVik {
       var num21 = this.YohakuTRaw;
       // Moves the origin to the middle of the left margin and rotates it, so the Y-axis title is
       // drawn vertically.
-      this.graphcs.TranslateTransform((float)(this.MarginYRaw * 0.5 + (float)this.yokoidouRaw), (float)((double)this.tateidouRaw + (double)num21 * 0.5 + ((double)this.panelRawDataUpDodai.Height - (double)num21 * 2.0) * 0.5));
+      this.graphcs.TranslateTransform((float)(this.YohakuYRaw * 0.5 + (float)this.yokoidouRaw), (float)((double)this.tateidouRaw + (double)num21 * 0.5 + ((double)this.panelRawDataUpDodai.Height - (double)num21 * 2.0) * 0.5));
             graphcs.RotateTransform(-90f);
       var YUnit = this.RawUpYUnit;
       if (YUnit.Equals("μV"))
                 graphcs.DrawString("Potential (uV)", font1, Brushes.Black, -20f, -40f, drawFormat); else if (YUnit.Equals("mV"))
                 graphcs.DrawString("Potential (mV)", font1, Brushes.Black, -20f, -40f, drawFormat);
             graphcs.ResetTransform();
-      var num22 = (float)((double)this.panelRawDataUpDodai.Width - (double)this.MarginYRaw * 2.0);
-      var num23 = this.MarginYRaw;
+      var num22 = (float)((double)this.panelRawDataUpDodai.Width - (double)this.YohakuYRaw * 2.0);
+      var num23 = this.YohakuYRaw;
             graphcs.DrawString("seconds", font1, Brushes.Black, (float)((double)this.yokoidouRaw + (double)num22 * 0.5 + (double)num23), (float)((double)this.tateidouRaw + (double)this.panelRawDataUpDodai.Height - (double)this.YohakuTRaw * 0.5), drawFormat);
       var font2 = new Font(this.fontscale, 8f);
-      var num24 = this.MarginYRaw;
+      var num24 = this.YohakuYRaw;
       var num25 = (float)((double)this.yokoidouRaw + (double)num24);
       var num26 = this.YohakuTRaw;
       var num27 = (float)((double)this.tateidouRaw + (double)num26);
@@ -361,18 +361,18 @@ namespace MelleVik {
       var num24 = this.YohakuTRaw;
       // The axis layout here is measured from pictureBoxRawData, whereas the replay path uses
       // panelRawDataUpDodai.
-      this.graphcs.TranslateTransform((float)((double)this.MarginYRaw * 0.5 + (double)this.yokoidouRaw), (float)((double)this.tateidouRaw + (double)num24 * 0.5 + ((double)this.pictureBoxRawData.Height - (double)num24 * 2.0) * 0.5));
+      this.graphcs.TranslateTransform((float)((double)this.YohakuYRaw * 0.5 + (double)this.yokoidouRaw), (float)((double)this.tateidouRaw + (double)num24 * 0.5 + ((double)this.pictureBoxRawData.Height - (double)num24 * 2.0) * 0.5));
             this.graphcs.RotateTransform(-90f);
       var YUnit = this.RawUpYUnit;
       if (YUnit.Equals("μV"))
                 this.graphcs.DrawString("Potential (uV)", font1, Brushes.Black, -20f, -40f, this.drawFormat); else if (YUnit.Equals("mV"))
                 this.graphcs.DrawString("Potential (mV)", font1, Brushes.Black, -20f, -40f, this.drawFormat);
             this.graphcs.ResetTransform();
-      var num25 = (float)((double)this.pictureBoxRawData.Width - (double)this.MarginYRaw * 2.0);
-      var num26 = this.MarginYRaw;
+      var num25 = (float)((double)this.pictureBoxRawData.Width - (double)this.YohakuYRaw * 2.0);
+      var num26 = this.YohakuYRaw;
             this.graphcs.DrawString("seconds", font1, Brushes.Black, (float)((double)this.yokoidouRaw + (double)num25 * 0.5 + (double)num26), (float)((double)this.tateidouRaw + (double)this.pictureBoxRawData.Height - (double)this.YohakuTRaw * 0.5), this.drawFormat);
       var font2 = new Font(this.fontscale, 8f);
-      var num27 = this.MarginYRaw;
+      var num27 = this.YohakuYRaw;
       var num28 = (float)((double)this.yokoidouRaw + (double)num27);
       var num29 = this.YohakuTRaw;
       var num30 = (float)((double)this.tateidouRaw + (double)num29);

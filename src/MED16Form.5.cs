@@ -168,8 +168,8 @@ namespace MelleVik
             // 24.
             int s2ch = getPOch(Step1PP.S2Ch);
             int s1ch = getPOch(Step1PP.S1Ch);
-            acquisition.chS1 = s1ch;
-            acquisition.chS2 = s2ch;
+            acquisition.ChannelStart1 = s1ch;
+            acquisition.ChannelStart2 = s2ch;
 
             // From trace 1 onward, each channel may switch to its per-repetition array
             // independently of the other. At trace 0 the base arrays are always used, so the first
@@ -331,8 +331,8 @@ namespace MelleVik
 
                 int s2ch = getPOch(Step1PP.S2Ch);
                 int s1ch = getPOch(Step1PP.S1Ch);
-                acquisition.chS1 = s1ch;
-                acquisition.chS2 = s2ch;
+                acquisition.ChannelStart1 = s1ch;
+                acquisition.ChannelStart2 = s2ch;
 
                 float[] s1Array, s2Array;   //S1S2の増加配列保存用
                 float s1, s2;
@@ -469,8 +469,8 @@ namespace MelleVik
             float s1;
 
             int s1ch = getPOch(Step1PP.S1Ch);
-            acquisition.chS1 = s1ch;
-            acquisition.chS2 = 24;
+            acquisition.ChannelStart1 = s1ch;
+            acquisition.ChannelStart2 = 24;
 
             if (timer.getnowtrace() >= 1)
             {
@@ -531,8 +531,8 @@ namespace MelleVik
             if (Step1PP.repeatAll != 0)
             {
                 int s1ch = getPOch(Step1PP.S1Ch);
-                acquisition.chS1 = s1ch;
-                acquisition.chS2 = 24;
+                acquisition.ChannelStart1 = s1ch;
+                acquisition.ChannelStart2 = 24;
 
                 int i, j = 0;
                 float[] s1Array;
@@ -596,8 +596,8 @@ namespace MelleVik
             float s2;
 
             int s2ch = getPOch(Step1PP.S2Ch);
-            acquisition.chS1 = 24;
-            acquisition.chS2 = s2ch;
+            acquisition.ChannelStart1 = 24;
+            acquisition.ChannelStart2 = s2ch;
 
             if (timer.getnowtrace() >= 1)
             {
@@ -656,8 +656,8 @@ namespace MelleVik
             if (Step1PP.repeatAll != 0)
             {
                 int s2ch = getPOch(Step1PP.S2Ch);
-                acquisition.chS1 = 24;
-                acquisition.chS2 = s2ch;
+                acquisition.ChannelStart1 = 24;
+                acquisition.ChannelStart2 = s2ch;
 
                 int i, j = 0;
                 float[] s2Array;
@@ -722,8 +722,8 @@ namespace MelleVik
 
             int s2ch = getPOch(Step2PP.S2Ch);
             int s1ch = getPOch(Step2PP.S1Ch);
-            acquisition.chS1 = s1ch;
-            acquisition.chS2 = s2ch;
+            acquisition.ChannelStart1 = s1ch;
+            acquisition.ChannelStart2 = s2ch;
 
             // The trace and loop counters are shared with step 1, and only the Step2PP increment
             // flags decide whether a channel switches to its per-repetition array.
@@ -858,8 +858,8 @@ namespace MelleVik
 
                 int s2ch = getPOch(Step2PP.S2Ch);
                 int s1ch = getPOch(Step2PP.S1Ch);
-                acquisition.chS1 = s1ch;
-                acquisition.chS2 = s2ch;
+                acquisition.ChannelStart1 = s1ch;
+                acquisition.ChannelStart2 = s2ch;
 
                 float[] s1Array, s2Array;   //S1S2の増加配列保存用
                 float s1, s2;
@@ -984,8 +984,8 @@ namespace MelleVik
             float s1;
 
             int s1ch = getPOch(Step2PP.S1Ch);
-            acquisition.chS1 = s1ch;
-            acquisition.chS2 = 24;
+            acquisition.ChannelStart1 = s1ch;
+            acquisition.ChannelStart2 = 24;
 
             if (timer.getnowtrace() >= 1)
             {
@@ -1045,8 +1045,8 @@ namespace MelleVik
             if (Step2PP.repeatAll != 0)
             {
                 int s1ch = getPOch(Step2PP.S1Ch);
-                acquisition.chS1 = s1ch;
-                acquisition.chS2 = 24;
+                acquisition.ChannelStart1 = s1ch;
+                acquisition.ChannelStart2 = 24;
 
                 int i, j = 0;
                 float[] s1Array;
@@ -1107,8 +1107,8 @@ namespace MelleVik
             float s2;
 
             int s2ch = getPOch(Step2PP.S2Ch);
-            acquisition.chS1 = 24;
-            acquisition.chS2 = s2ch;
+            acquisition.ChannelStart1 = 24;
+            acquisition.ChannelStart2 = s2ch;
 
             if (timer.getnowtrace() >= 1)
             {
@@ -1166,8 +1166,8 @@ namespace MelleVik
             if (Step2PP.repeatAll != 0)
             {
                 int s2ch = getPOch(Step2PP.S2Ch);
-                acquisition.chS1 = 24;
-                acquisition.chS2 = s2ch;
+                acquisition.ChannelStart1 = 24;
+                acquisition.ChannelStart2 = s2ch;
 
                 int i, j = 0;
                 float[] s2Array;
@@ -1229,8 +1229,8 @@ namespace MelleVik
             int s2ch = getPOch(StepMPP.S2Ch);
             int s1ch = getPOch(StepMPP.S1Ch);
 
-            acquisition.chS1 = s1ch;
-            acquisition.chS2 = s2ch;
+            acquisition.ChannelStart1 = s1ch;
+            acquisition.ChannelStart2 = s2ch;
 
             // Called only after chS1 and chS2 have been stored for the manual channels.
             poTaskStimChSelect();

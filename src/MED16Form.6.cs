@@ -37,8 +37,8 @@ namespace MelleVik
 
             // chS1 takes the channel chosen for S1, and chS2 is set to 24; setaoTaskMNL2 uses the
             // same pair the other way round.
-            acquisition.chS1 = chSrect;
-            acquisition.chS2 = 24;
+            acquisition.ChannelStart1 = chSrect;
+            acquisition.ChannelStart2 = 24;
 
 
             // Runs only after both channel fields are assigned, so it works on the pair just
@@ -88,8 +88,8 @@ namespace MelleVik
 
 
             var chSrect = getPOch(StepMPP.S2Ch);
-            acquisition.chS1 = 24;
-            acquisition.chS2 = chSrect;
+            acquisition.ChannelStart1 = 24;
+            acquisition.ChannelStart2 = chSrect;
 
 
             poTaskStimChSelect();
@@ -443,10 +443,10 @@ namespace MelleVik
                 // use of reader in the form sees the new file.
                 reader = readerkari;
 
-                reader.open(newfile);//ファイルオープンとクリア　
+                reader.OpenFile(newfile);//ファイルオープンとクリア　
                 // read runs right after open, so TraceMax, DurationMax and ACary are available to
                 // the steps below.
-                reader.read();// read non-synonimous
+                reader.ReadFileHeader();// read non-synonimous
 
                         //一度でもオープンすると、リプレイ及びファイル関連の処理を開始
                         readerActive = 1;
@@ -507,7 +507,7 @@ namespace MelleVik
                         readerkari2.EPline2 = EPThreshAry2KariList;
 
                         //何もしなくても描画が動くように初期化
-                        reader.syokika();
+                        reader.ResetBuffers();
                         
                         //ヒストグラムリストの描画
                         var selectchint =int.Parse(SelectOneCh);
