@@ -469,8 +469,8 @@ namespace MelleVik
                     }
                     timer.Plus500ms();
                     timer.Plusblock();
-                    // Thresholds are computed once per trace, after the fourth half-second block
-                    // has been recorded.
+                    // Thresholds are estimated after the fourth half-second block of the first
+                    // trace; later traces pass on the thresholds in use.
                     if (timer.getnowblock() == 4) thresholdKeisann();
                     this.labelRemainingTrace.Text = traceHyouzi((int)((timer.getnowtrace()) + 1));
 

@@ -317,7 +317,7 @@ public partial class MED16Form : Form
 		{
 			// Arrays are reset before the file is opened and before any task starts, so a new run
 			// does not see samples from the previous one.
-			acquisition.syokikaAry();
+			acquisition.InitializeChannelArrays();
 			int num;
 			// With both stimulus channels on, the length used is the longer of the two amplitude
 			// arrays.
@@ -334,7 +334,7 @@ public partial class MED16Form : Form
 			}
 			else
 			{
-				// Neither channel is on, so nothing is cleared of state beyond syokikaAry, no file
+				// Neither channel is on, so nothing is cleared of state beyond InitializeChannelArrays, no file
 				// is opened, no task is started and the button keeps its text.
 				if (getStimOnOrOff(StepMPP, 0) != 0 || getStimOnOrOff(StepMPP, 1) == 0)
 				{

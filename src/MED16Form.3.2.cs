@@ -665,10 +665,18 @@ namespace MelleVik
         /// Splits the first 40000 samples of each channel into 20 windows of 2000 samples and keeps
         /// the window with the lowest RMS as the noise reference. The thresholds are that window's
         /// mean plus or minus 5.5 times its RMS. For example, a mean of 2 and an RMS of 10 give 2 -
-        /// 55 = -53 and 2 + 55 = 57.
+        /// 55 = -53 and 2 + 55 = 57. The estimate runs only once, until isSetThresholdSyoki is set;
+        /// later calls pass the current threshold arrays on, so thresholds the user sets are kept.
         /// </summary>
         private void thresholdKeisann()
         {
+            if (this.isSetThresholdSyoki)
+            {
+                this.acquisition.Pthre = this.yPThreshAry;
+                this.acquisition.Mthre = this.yMThreshAry;
+                this.acquisition.Postthre = this.PostAry;
+                return;
+            }
             float[] array = new float[16];
             float[] array2 = new float[16];
             int i = 0;
@@ -736,6 +744,9 @@ namespace MelleVik
                 k++;
             }
             while (k < 16);
+            this.textBoxThreshold.Text = this.yMThreshAry[this.selectCh].ToString("F3");
+            this.textBoxEp1.Text = this.EPThreshAry1[this.selectCh].ToString("F3");
+            this.textBoxEp2.Text = this.EPThreshAry2[this.selectCh].ToString("F3");
             float[] array4 = postAry;
             float[] array5 = yMThreshAry;
             AcquisitionNI acquisitionNI = this.acquisition;
@@ -744,6 +755,7 @@ namespace MelleVik
             acquisitionNI.Pthre = yPThreshAry;
             acquisitionNI.Mthre = array5;
             acquisitionNI.Postthre = array4;
+            this.isSetThresholdSyoki = true;
         }
 
         /// <summary>

@@ -746,7 +746,7 @@ namespace MelleVik
         {
             setRawUpAuto(1);
             var reader2 = reader;
-            if (reader2.DrawTyuu != 0 || acquisition.DrawTyuu != 0)
+            if (reader2.DrawInProgress != 0 || acquisition.DrawFlag != 0)
             {
                 float startTime;
                 if (ReplayMode != 0)
@@ -950,7 +950,7 @@ namespace MelleVik
         private void PanelFreq_DoubleClick(object sender, System.EventArgs e)
         {
             setFreqAuto(1);
-            if (acquisition.DrawTyuu != 0 || reader.DrawTyuu != 0)
+            if (acquisition.DrawFlag != 0 || reader.DrawInProgress != 0)
             {
                 textBoxFreqXMin.Text = "0";
                 if (ReplayMode != 0)

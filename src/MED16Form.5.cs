@@ -146,7 +146,7 @@ namespace MelleVik
         private void poTaskStimChSelect()
         {
             // In the code shown, only setaoTaskMNL calls this wrapper, and it does so after
-            // storing chS1 and chS2. The step routines only assign those two fields.
+            // storing ChannelStart1 and ChannelStart2. The step routines only assign those two fields.
             acquisition.POTask();
         }
 
@@ -462,7 +462,7 @@ namespace MelleVik
         #region
         private void setTaskStep1S1()
         {
-            // Step 1 with only S1 driven. chS2 is fixed at 24, every odd slot of the buffer is 0,
+            // Step 1 with only S1 driven. ChannelStart2 is fixed at 24, every odd slot of the buffer is 0,
             // and S2 arrays and increments are never read.
             int i, j = 0;
             float[] s1Array;
@@ -589,7 +589,7 @@ namespace MelleVik
         #region
         private void setTaskStep1S2()
         {
-            // Step 1 with only S2 driven. chS1 is 24, S2 samples go to the odd slots, and every
+            // Step 1 with only S2 driven. ChannelStart1 is 24, S2 samples go to the odd slots, and every
             // even slot is 0. Example: S2 [100, 125] gives [0, 4, 0, 5].
             int i, j = 0;
             float[] s2Array;
@@ -974,7 +974,7 @@ namespace MelleVik
         #endregion
 
        /// <summary>
-       /// S1-only output for step 2. chS2 is 24 and the odd slots are 0, following setTaskStep1S1
+       /// S1-only output for step 2. ChannelStart2 is 24 and the odd slots are 0, following setTaskStep1S1
        /// with Step2PP.
        /// </summary>
        private void setTaskStep2S1()
@@ -1097,7 +1097,7 @@ namespace MelleVik
         }
 
         /// <summary>
-        /// S2-only output for step 2. chS1 is 24, S2 goes to the odd slots, and the even slots are
+        /// S2-only output for step 2. ChannelStart1 is 24, S2 goes to the odd slots, and the even slots are
         /// 0.
         /// </summary>
         private void setTaskStep2S2()
@@ -1232,7 +1232,7 @@ namespace MelleVik
             acquisition.ChannelStart1 = s1ch;
             acquisition.ChannelStart2 = s2ch;
 
-            // Called only after chS1 and chS2 have been stored for the manual channels.
+            // Called only after ChannelStart1 and ChannelStart2 have been stored for the manual channels.
             poTaskStimChSelect();
             //PulseAmplitudeAryのデータ増幅器S1S2出力用に修正
             //S1増幅回路とS2増幅回路にデータを送る配列作成

@@ -2,7 +2,7 @@
  * Builds stimulation output sequences, updates chart axis ranges, switches between live
  * acquisition and replay, opens recorded files, and lets the user drag a spike threshold or two EP
  * cursors on the raw waveform panel. The drag path shares state with the rest of the form. Mode
- * picks the threshold kind. ReplayMode and the DrawTyuu flags pick the data source: reader in
+ * picks the threshold kind. ReplayMode and the DrawInProgress/DrawFlag flags pick the data source: reader in
  * replay, acquisition when live. The X/Y range text boxes fix the visible window. Values the user
  * sets are written into yMThreshAry and EPThreshAry1/2, indexed by channel, and then shown again
  * in the text boxes.
@@ -35,7 +35,7 @@ namespace MelleVik
             //抽出するチャンネルは15か16 
             var chSrect = getPOch(StepMPP.S1Ch);
 
-            // chS1 takes the channel chosen for S1, and chS2 is set to 24; setaoTaskMNL2 uses the
+            // ChannelStart1 takes the channel chosen for S1, and ChannelStart2 is set to 24; setaoTaskMNL2 uses the
             // same pair the other way round.
             acquisition.ChannelStart1 = chSrect;
             acquisition.ChannelStart2 = 24;
@@ -75,7 +75,7 @@ namespace MelleVik
         }
 
         /// <summary>
-        /// Mirror of setaoTaskMNL1 for S2: the channel goes to chS2, chS1 is set to 24, and each
+        /// Mirror of setaoTaskMNL1 for S2: the channel goes to ChannelStart2, ChannelStart1 is set to 24, and each
         /// pair is (0, scaled S2 amplitude), with the amplitudes taken from PulseAmplitudeAryS2.
         /// </summary>
         private void setaoTaskMNL2()
@@ -139,7 +139,7 @@ namespace MelleVik
             {
                 // A redraw happens only when Tatiagari is 0 and a source is already drawing.
                 // ReplayMode then picks DrawChartLoad for file data or DrawChart for live data.
-                if (acquisition.DrawTyuu != 0 || reader.DrawTyuu != 0) //スタートが押されていたらロード文に飛ばす
+                if (acquisition.DrawFlag != 0 || reader.DrawInProgress != 0) //スタートが押されていたらロード文に飛ばす
                 {
                     if (ReplayMode != 0)
                     {
@@ -185,7 +185,7 @@ namespace MelleVik
             {
 
                 //再描画　時間	
-                if (acquisition.DrawTyuu != 0 || reader.DrawTyuu != 0) //スタートが押されていたらロード文に飛ばす
+                if (acquisition.DrawFlag != 0 || reader.DrawInProgress != 0) //スタートが押されていたらロード文に飛ばす
                 {
                     if (ReplayMode != 0)
                     {
@@ -226,7 +226,7 @@ namespace MelleVik
                 float poVal;
                 
                 //リプレイしているとき
-                if (reader.DrawTyuu != 0 && readerActive != 0 )
+                if (reader.DrawInProgress != 0 && readerActive != 0 )
                 {
                     //停止時に再描画　// もし余白のオフセットが実行毎にリプレイする前に４ｍ、２ｍ。。。になっているなら再設定しないといけない、とりあえずリプレイでは余白は０にしている。
                     
@@ -262,7 +262,7 @@ namespace MelleVik
                     
                     DrawSelectCh();
                 }
-                else if (acquisition.DrawTyuu != 0)
+                else if (acquisition.DrawFlag != 0)
                 {
 
                     //現在のタイムを取得
@@ -444,7 +444,7 @@ namespace MelleVik
                 reader = readerkari;
 
                 reader.OpenFile(newfile);//ファイルオープンとクリア　
-                // read runs right after open, so TraceMax, DurationMax and ACary are available to
+                // ReadFileHeader runs right after OpenFile, so TraceMax, DurationMax and ACary are available to
                 // the steps below.
                 reader.ReadFileHeader();// read non-synonimous
 
@@ -511,7 +511,7 @@ namespace MelleVik
                         
                         //ヒストグラムリストの描画
                         var selectchint =int.Parse(SelectOneCh);
-                        // Passes the selected channel on only after syokika, and stopping comes
+                        // Passes the selected channel on only after ResetBuffers, and stopping comes
                         // last. The loaded file is shown without a running draw.
                         reader.selectch = selectchint;
 
@@ -667,7 +667,7 @@ namespace MelleVik
             //以下のメソッドはリプレイ時は（リードクラスの）波形配列座標にアプローチし、描画中はアクイジションクラスを引用している。
             //以下のメソッドはリプレイ時は-描写中-ではないときであっても、ドラッグすると反応するので（プログラムの仕様上の）意図しない場所も検知してしまう。
             //drawtyuuにより判定する。
-            if (reader.DrawTyuu != 0 || acquisition.DrawTyuu != 0)
+            if (reader.DrawInProgress != 0 || acquisition.DrawFlag != 0)
             {
                 // Both conditions must hold: a source is drawing and the button is down. Hovering
                 // alone changes nothing.

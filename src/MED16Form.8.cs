@@ -389,7 +389,7 @@ namespace MelleVik
 			pointerinfo.Width = num;
 			num = pointerinfo.getLabelSizeHeight() + 5;
 			pointerinfo.Height = num;
-			// Each mode and source pair calls its own hit-test only while that source's DrawTyuu
+			// Each mode and source pair calls its own hit-test only while that source's DrawInProgress/DrawFlag
 			// is non-zero; a result starting with -1 means no point was hit. The showing flag
 			// keeps Show and Hide from being called again on every move when the state has not
 			// changed.
@@ -398,7 +398,7 @@ namespace MelleVik
 			{
 				if (ReplayMode != 0)
 				{
-					if (reader.DrawTyuu != 0)
+					if (reader.DrawInProgress != 0)
 					{
 						float[] readEPZahyou = getReadEPZahyou(e.X, e.Y);
 						if (readEPZahyou[0] == -1f)
@@ -423,7 +423,7 @@ namespace MelleVik
 						}
 					}
 				}
-				else if (acquisition.DrawTyuu != 0)
+				else if (acquisition.DrawFlag != 0)
 				{
 					float[] recEPZahyou = getRecEPZahyou(e.X, e.Y);
 					if (recEPZahyou[0] == -1f)
@@ -449,7 +449,7 @@ namespace MelleVik
 			{
 				if (ReplayMode != 0)
 				{
-					if (reader.DrawTyuu != 0)
+					if (reader.DrawInProgress != 0)
 					{
 						float[] readFreqSpikeZahyou = getReadFreqSpikeZahyou(e.X, e.Y);
 						if (readFreqSpikeZahyou[0] == -1f)
@@ -471,7 +471,7 @@ namespace MelleVik
 						}
 					}
 				}
-				else if (acquisition.DrawTyuu != 0)
+				else if (acquisition.DrawFlag != 0)
 				{
 					float[] recFreqSpikeZahyou = getRecFreqSpikeZahyou(e.X, e.Y);
 					if (recFreqSpikeZahyou[0] == -1f)
@@ -495,7 +495,7 @@ namespace MelleVik
 			}
 			else if (ReplayMode != 0)
 			{
-				if (reader.DrawTyuu != 0)
+				if (reader.DrawInProgress != 0)
 				{
 					float[] readISIZahyou = getReadISIZahyou(e.X, e.Y);
 					if (readISIZahyou[0] == -1f)
@@ -517,7 +517,7 @@ namespace MelleVik
 					}
 				}
 			}
-			else if (acquisition.DrawTyuu != 0)
+			else if (acquisition.DrawFlag != 0)
 			{
 				float[] recISIZahyou = getRecISIZahyou(e.X, e.Y);
 				if (recISIZahyou[0] == -1f)

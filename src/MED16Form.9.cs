@@ -341,7 +341,7 @@ public partial class MED16Form : Form
 		}
 		if (ReplayMode == 0)
 		{
-			if (acquisition.DrawTyuu != 0)
+			if (acquisition.DrawFlag != 0)
 			{
 				sizechange = 1;
 				DrawChart();
@@ -353,7 +353,7 @@ public partial class MED16Form : Form
 				DrawSelectFreqChWaku();
 			}
 		}
-		else if (reader.DrawTyuu != 0)
+		else if (reader.DrawInProgress != 0)
 		{
 			DrawChartLoad();
 			sizechange = 1;
@@ -797,7 +797,7 @@ public partial class MED16Form : Form
 	{
 		// The frame is redrawn only when StopTyuu is set, no acquisition drawing is in progress
 		// and replay is off.
-		if (StopTyuu != 0 && acquisition.DrawTyuu == 0 && ReplayMode == 0)
+		if (StopTyuu != 0 && acquisition.DrawFlag == 0 && ReplayMode == 0)
 		{
 			DrawWaku();
 		}

@@ -4,7 +4,7 @@
  * (nonzero brings panelReplay forward, zero brings panelAcquisitionNew forward). It sizes and
  * places the panels, picture boxes and axis text boxes, replaces the three scale bitmaps with new
  * ones of the new size, and only then calls SizeChangeDraw. SizeChangeDraw chooses a full chart
- * redraw or a frame-only redraw from the DrawTyuu and StopTyuu flags, and panelRawData1_Paint also
+ * redraw or a frame-only redraw from the DrawInProgress/DrawFlag and StopTyuu flags, and panelRawData1_Paint also
  * reaches it once PaintTatiagari is zero. The remaining handlers enable the time inputs from
  * comboBoxTrace, put a chosen export folder into textBoxExportDire, and wait DelayValue before
  * clearing KyuusiTyuu.
@@ -574,7 +574,7 @@ namespace MelleVik
         }
 
         /// <summary>
-        /// Redraws after a resize or paint. A running draw (DrawTyuu nonzero) gets a full chart
+        /// Redraws after a resize or paint. A running draw (DrawInProgress/DrawFlag nonzero) gets a full chart
         /// redraw with sizechange set to 1. A stopped one (StopTyuu nonzero) gets only the frames
         /// redrawn. With both flags zero, nothing is drawn except the stimulus charts.
         /// </summary>
@@ -584,7 +584,7 @@ namespace MelleVik
             // flag also chose the layout in drawSizeChange.
             if (ReplayMode != 0)
             {
-                if (reader.DrawTyuu != 0)
+                if (reader.DrawInProgress != 0)
                 {
                     // sizechange is set before DrawChartLoad runs and is not cleared here.
                     sizechange = 1;
@@ -606,7 +606,7 @@ namespace MelleVik
             {
                 // The live path mirrors the replay path, but uses acquisition's flag and
                 // DrawChart.
-                if (acquisition.DrawTyuu != 0)
+                if (acquisition.DrawFlag != 0)
                 {
                     sizechange = 1;
                     DrawChart();
