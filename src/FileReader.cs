@@ -548,7 +548,8 @@ namespace MelleVik
         public int NowSeleIndex;
 
         /// <summary>
-        /// Not written by any code shown besides the constructor.
+        /// The points of a block readData takes, from KaisiPoint up to OwariPoint; the form sets
+        /// them before each readData.
         /// </summary>
         public int KaisiPoint, OwariPoint;
 
@@ -1385,6 +1386,9 @@ namespace MelleVik
             blockOffsetTime = br.ReadDouble();
 
             sum = br.ReadInt32();
+            // Valid points per channel in this block; a trace's last block can hold fewer than
+            // 10000, and readData stops there.
+            point = sum;
 
             // A flag of 1 clears the channel display buffers before this block's samples are used.
             if (br.ReadByte() == 1)
@@ -1404,6 +1408,187 @@ namespace MelleVik
         public byte getStep()
         {
             return nowStep;
+        }
+
+        private short[] blockData;
+        private double[] epMax = new double[16];
+        private double[] epMin = new double[16];
+        private byte epDone;
+        private int selectOffset, chartOffset;
+
+        /// <summary>
+        /// Reads the samples of the block readHeader has just read and moves on to the next block
+        /// (NowBlock and BlockNum up by one). Points KaisiPoint up to OwariPoint (at most the
+        /// block's valid points) of each channel in the file are turned into millivolts with
+        /// conversionFactor and filtered, and the filtered signal goes to ChannelData and
+        /// selectChAry at the block's place in its trace (index = point from the trace start, the
+        /// arrays moved on once a trace passes 50000 and 200000 points, so they end at the end of
+        /// the block; DrawChartMaxIndex and DrawSelectChMaxIndex end the data). Spikes found by
+        /// DetectSpike against Pthre/Mthre/Postthre add to SpikeData[ch][(int)spikeIndex] (each
+        /// second of a trace, spikeTime its start in ms on the recording clock, spikeIndex up 0.5
+        /// a block) and TimeStampData[ch] (points at 20 kHz on the recording clock, spikeCount[ch]
+        /// of them). The EP amplitude of a trace, the largest minus the smallest filtered value
+        /// between EPline1 and EPline2 (ms from the trace start), goes to EPAmpData[ch][EpIndex]
+        /// in bits of conversionFactor, epKeikaTime the trace start in ms, once the block reaching
+        /// the later cursor (or the trace's last block) is in. While rectf is set the points are
+        /// exported: CSV through WriteCSV when csvExportOn, or 16-bit shorts (the selected
+        /// channels of each point, in bits of conversionFactor) to file when shortExportOn, to
+        /// what fileopen opened. setFilter, setThresh and setEP must have been called.
+        /// </summary>
+        public unsafe void readData()
+        {
+            if (blockData == null || blockData.Length != perBlockSize / 2)
+            {
+                blockData = new short[perBlockSize / 2];
+            }
+            byte[] bytes = br.ReadBytes(perBlockSize);
+            Buffer.BlockCopy(bytes, 0, blockData, 0, bytes.Length);
+
+            int kaisi = KaisiPoint;
+            int owari = Math.Min(OwariPoint, point);
+            if (firstRead == 1)
+            {
+                KaisiTime = traceOffsetTime + blockOffsetTime;
+                firstRead = 0;
+            }
+            int traceSample = (int)Math.Round(blockOffsetTime * 20);
+            int keikaSample = (int)Math.Round((traceOffsetTime + blockOffsetTime) * 20);
+            int offS = Math.Max(0, traceSample + 10000 - 200000);
+            int offA = Math.Max(0, traceSample + 10000 - 50000);
+            if (BlockNum == 0)
+            {
+                // The first block read in a trace: the channel arrays were cleared by readHeader,
+                // the spike rate starts a new second and the trace's EP is still to be measured.
+                selectOffset = offS;
+                chartOffset = offA;
+                spikeIndex = Math.Ceiling(spikeIndex);
+                epDone = 0;
+                for (int ch = 0; ch < 16; ch++)
+                {
+                    epMax[ch] = double.MinValue;
+                    epMin[ch] = double.MaxValue;
+                }
+            }
+            moveBack(selectChAry, offS - selectOffset, 200000);
+            selectOffset = offS;
+            moveBack(ChannelData, offA - chartOffset, 50000);
+            chartOffset = offA;
+
+            int bin = (int)spikeIndex;
+            if (spikeIndex == bin)
+            {
+                spikeTime[bin] = traceOffsetTime + blockOffsetTime;
+            }
+            shortRate = (float)(1.0 / conversionFactor);
+
+            for (int k = kaisi; k < owari; k++)
+            {
+                for (int ch = 0; ch < 16; ch++)
+                {
+                    if (chIndex[ch] == 255)
+                    {
+                        continue;
+                    }
+                    double filtered = filter.filterSyori(ch, blockData[k * AC + chIndex[ch]] * conversionFactor);
+                    aryData[(k - kaisi) * 16 + chIndex[ch]] = filtered;
+                    ChannelData[ch][traceSample + k - offA] = filtered;
+                    selectChAry[ch][traceSample + k - offS] = filtered;
+                    if (detectspike.detectSyori(ch, filtered, Pthre[ch], Mthre[ch], Postthre[ch]) == 1)
+                    {
+                        SpikeData[ch][bin]++;
+                        TimeStampData[ch][spikeCount[ch]] = keikaSample + k;
+                        spikeCount[ch]++;
+                    }
+                    if (traceSample + k >= EPline1[ch] * 20 && traceSample + k <= EPline2[ch] * 20)
+                    {
+                        if (filtered > epMax[ch]) epMax[ch] = filtered;
+                        if (filtered < epMin[ch]) epMin[ch] = filtered;
+                    }
+                }
+            }
+            DrawChartMaxIndex = traceSample + owari - offA;
+            DrawSelectChMaxIndex = traceSample + owari - offS;
+            spikeIndex += 0.5;
+
+            double epEnd = 0;
+            for (int ch = 0; ch < 16; ch++)
+            {
+                if (EPline2[ch] * 20 > epEnd) epEnd = EPline2[ch] * 20;
+            }
+            if (epDone == 0 && (traceSample + owari >= epEnd || blockOffsetTime + 500 >= DurationMax))
+            {
+                for (int ch = 0; ch < 16; ch++)
+                {
+                    EPAmpData[ch][EpIndex] = (epMax[ch] >= epMin[ch]) ? toShort((epMax[ch] - epMin[ch]) * shortRate) : (short)0;
+                }
+                epKeikaTime[EpIndex] = traceOffsetTime;
+                EpIndex++;
+                epDone = 1;
+            }
+
+            if (rectf != 0 && owari > kaisi)
+            {
+                if (shortExportOn != 0)
+                {
+                    short[] shortAry = new short[(owari - kaisi) * 16];
+                    int n = 0;
+                    for (int j = 0; j < (owari - kaisi) * 16; j += 16)
+                    {
+                        for (int ch = 0; ch < 16; ch++)
+                        {
+                            if (ACSelectary[ch] == 1)
+                            {
+                                shortAry[n++] = toShort(aryData[(int)chIndex[ch] + j] * shortRate);
+                            }
+                        }
+                    }
+                    fixed (short* p = shortAry)
+                    {
+                        NativeMethods.fwrite(p, (UIntPtr)2, (UIntPtr)n, file);
+                    }
+                }
+                else if (csvExportOn != 0)
+                {
+                    WriteCSV(owari - kaisi);
+                }
+            }
+
+            NowBlock++;
+            BlockNum++;
+            NowSeleIndex = NowBlock;
+            DrawInProgress = 1;
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Moves every channel's data shift places towards index 0, clearing the freed end.
+        /// </summary>
+        private void moveBack(double[][] ary, int shift, int size)
+        {
+            if (shift <= 0)
+            {
+                return;
+            }
+            for (int ch = 0; ch < 16; ch++)
+            {
+                if (shift < size)
+                {
+                    Array.Copy(ary[ch], shift, ary[ch], 0, size - shift);
+                    Array.Clear(ary[ch], size - shift, shift);
+                }
+                else
+                {
+                    Array.Clear(ary[ch], 0, size);
+                }
+            }
+        }
+
+        private static short toShort(double value)
+        {
+            value = Math.Round(value);
+            if (value > short.MaxValue) return short.MaxValue;
+            if (value < short.MinValue) return short.MinValue;
+            return (short)value;
         }
 
         /// <summary>
@@ -1468,6 +1653,25 @@ namespace MelleVik
                 ExportWriter.Close();
             }
 
+        }
+
+        /// <summary>
+        /// Opens the export file that readData writes while rectf is set: the C file for the
+        /// short form when shortExportOn, else ExportWriter for CSV when csvExportOn. The path may
+        /// use backslashes, as the form builds it. fileclose closes it.
+        /// </summary>
+        public unsafe void fileopen(String name)
+        {
+            name = name.Replace('\\', Path.DirectorySeparatorChar);
+            if (shortExportOn != 0)
+            {
+                file = NativeMethods.fopen(name, "wb");
+            }
+            else if (csvExportOn != 0)
+            {
+                ExportWriter = new StreamWriter(name);
+            }
+            GC.KeepAlive(this);
         }
 
         /**
