@@ -3117,9 +3117,7 @@ namespace MelleVik
             // 
             this.comboBoxDelay.FormattingEnabled = true;
             this.comboBoxDelay.Items.AddRange(new object[] {
-            "Fast",
-            "Normal",
-            "Slow"});
+            "Fast"});
             this.comboBoxDelay.Location = new System.Drawing.Point(145, 410);
             this.comboBoxDelay.Name = "comboBoxDelay";
             this.comboBoxDelay.Size = new System.Drawing.Size(100, 21);
