@@ -516,6 +516,7 @@ namespace MelleVik
             if (fileM != null)
             {
                 NativeMethods.fclose(fileM);
+                fileM = null;
             }
             GC.KeepAlive(this);
 
@@ -532,6 +533,7 @@ namespace MelleVik
             if (file != null)
             {
                 NativeMethods.fclose(file);
+                file = null;
             }
 
             GC.KeepAlive(this);

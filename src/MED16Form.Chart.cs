@@ -11,6 +11,7 @@ namespace MelleVik
         /// </summary>
         private void DrawChart()
         {
+            followPresent(timer.getTime(), timer.getKeikaTime(), 0.0);
             Draw16ch(acquisition.ChannelData, null);
             DrawSelectCh();
             DrawFreqSelectCh();
@@ -24,11 +25,34 @@ namespace MelleVik
         /// </summary>
         private void DrawChartLoad()
         {
+            double now = reader.blockOffsetTime / 1000;
+            followPresent(now, reader.getKeikaTimeSec() + 1, now >= double.Parse(RawUpXaxis) ? 0.5 : 0.0);
             Draw16ch(reader.ChannelData, reader.ACary);
             DrawSelectCh();
             DrawFreqSelectCh();
             sizechange = 0;
             GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// While the selected-channel chart is on auto scale (double-click), its time window is
+        /// RawUpXaxis seconds ending at the present, as comboBoxDurationSelectCh sets it (shifted
+        /// by shift in replay); while the lower chart is, it runs from 0 to the elapsed time, as
+        /// PanelFreq_DoubleClick sets it.
+        /// </summary>
+        private void followPresent(double now, double elapsed, double shift)
+        {
+            if (RawUpauto != 0)
+            {
+                double start = Math.Max(0.0, now - double.Parse(RawUpXaxis)) + shift;
+                textBoxRawXMin.Text = start.ToString();
+                textBoxRawXMax.Text = (start + double.Parse(RawUpXaxis)).ToString();
+            }
+            if (Freqauto != 0)
+            {
+                textBoxFreqXMin.Text = "0";
+                textBoxFreqXMax.Text = elapsed.ToString();
+            }
         }
 
         /// <summary>
