@@ -13,12 +13,7 @@ namespace MelleVik
         private void LoadData()
         {
             ReplayTyuuDisable();
-            LPF = isFilterComboBoxNoneLPF(comboBoxLPFReplay) != 0 ? 0 : 1;
-            HPF = isFilterComboBoxNoneHPF(comboBoxHPFReplay) != 0 ? 0 : 1;
-            reader.setFilter(getFilterComboBoxValueLPF(comboBoxLPFReplay), getFilterComboBoxValueHPF(comboBoxHPFReplay), LPF, HPF);
-            reader.setThresh(yPThreshAry, yMThreshAry, PostAry);
-            reader.setEP(EPThreshAry1, EPThreshAry2);
-            reader.ResetBuffers();
+            readerSettei();
             reader.selectch = int.Parse(SelectOneCh);
             if (rectf != 0)
             {
@@ -44,6 +39,20 @@ namespace MelleVik
         }
 
         /// <summary>
+        /// Gives the reader the replay filters, the thresholds and the EP cursors, and rewinds it
+        /// to its first block.
+        /// </summary>
+        private void readerSettei()
+        {
+            LPF = isFilterComboBoxNoneLPF(comboBoxLPFReplay) != 0 ? 0 : 1;
+            HPF = isFilterComboBoxNoneHPF(comboBoxHPFReplay) != 0 ? 0 : 1;
+            reader.setFilter(getFilterComboBoxValueLPF(comboBoxLPFReplay), getFilterComboBoxValueHPF(comboBoxHPFReplay), LPF, HPF);
+            reader.setThresh(yPThreshAry, yMThreshAry, PostAry);
+            reader.setEP(EPThreshAry1, EPThreshAry2);
+            reader.ResetBuffers();
+        }
+
+        /// <summary>
         /// Estimates the spike thresholds of an opened file, as thresholdKeisann does for a
         /// recording: its first blocks (up to 40000 points a channel) are read with the replay
         /// filters, the quietest 2000-point window of each channel gives mean -+ 5.5 RMS, and the
@@ -52,12 +61,7 @@ namespace MelleVik
         /// </summary>
         private int thresholdKeisannLoad()
         {
-            LPF = isFilterComboBoxNoneLPF(comboBoxLPFReplay) != 0 ? 0 : 1;
-            HPF = isFilterComboBoxNoneHPF(comboBoxHPFReplay) != 0 ? 0 : 1;
-            reader.setFilter(getFilterComboBoxValueLPF(comboBoxLPFReplay), getFilterComboBoxValueHPF(comboBoxHPFReplay), LPF, HPF);
-            reader.setThresh(yPThreshAry, yMThreshAry, PostAry);
-            reader.setEP(EPThreshAry1, EPThreshAry2);
-            reader.ResetBuffers();
+            readerSettei();
             reader.KaisiPoint = 0;
             reader.OwariPoint = 10000;
             while (reader.NowBlock < 4 && reader.NowBlock < reader.AllBlock)

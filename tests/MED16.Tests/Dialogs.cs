@@ -22,7 +22,7 @@ namespace MED16.Tests
                 foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && (f is ShowAlertForm || f is ShowAlertForm2)).ToList())
                 {
                     Shown.Add(form.Controls.OfType<Label>().First().Text);
-                    string answer = form is ShowAlertForm ? "OK" : (yes ? "Yes" : "No");
+                    string answer = form is ShowAlertForm2 ? (yes ? "Yes" : "No") : "OK";
                     form.Controls.OfType<Button>().First(b => b.Text == answer).PerformClick();
                 }
             };
