@@ -263,6 +263,15 @@ namespace MelleVik
         }
 
         /// <summary>
+        /// The Pause button of either panel. The acquisition loop waits while PauseTyuu is set; a
+        /// recording paused in its interval offers manual stimulation, and Play or Rec goes on.
+        /// </summary>
+        private void toolStripButtonPause_Click(object sender, EventArgs e)
+        {
+            this.PauseTyuuDisable();
+        }
+
+        /// <summary>
         /// The stimulation pattern is rebuilt and the channels reselected only when the timer's
         /// current trace is nonzero. The first-tick path always runs.
         /// </summary>

@@ -529,6 +529,7 @@ namespace MelleVik
             this.toolStripButtonPause.TabIndex = 2;
             this.toolStripButtonPause.Text = "Pause";
             this.toolStripButtonPause.UseVisualStyleBackColor = true;
+            this.toolStripButtonPause.Click += new System.EventHandler(this.toolStripButtonPause_Click);
             // 
             // toolStripButtonStop
             // 
@@ -2696,6 +2697,7 @@ namespace MelleVik
             this.toolStripButtonPause2.TabIndex = 2;
             this.toolStripButtonPause2.Text = "Pause";
             this.toolStripButtonPause2.UseVisualStyleBackColor = true;
+            this.toolStripButtonPause2.Click += new System.EventHandler(this.toolStripButtonPause_Click);
             // 
             // toolStripButtonStop2
             // 
