@@ -532,6 +532,9 @@ namespace MelleVik
             if (file != null)
             {
                 NativeMethods.fclose(file);
+                // A recording resumed after a pause ends twice (the paused loop finishes after
+                // the resumed one), so the file must not be closed again.
+                file = null;
             }
 
             GC.KeepAlive(this);
