@@ -1090,10 +1090,11 @@ namespace MelleVik
         /** 処理を行う前の配列の初期化処理 */
         public void ResetBuffers()
         {
-            // Zeroes all analysis buffers before a run. The loop bounds are hard-coded, so they
-            // must match the sizes used in the constructor.
+            // Zeroes all analysis buffers, and the spike detector's state, before a run. The loop
+            // bounds are hard-coded, so they must match the sizes used in the constructor.
             BlockNum = 0;
             NowBlock = 0;
+            detectspike = new DetectSpike();
 
             int _i, _j;
 

@@ -421,9 +421,10 @@ namespace MelleVik
             //あたらしいファイル選択
             string newfile = openFileDialog1.FileName;
 
-            // Splitting on backslashes puts the bare file name in the last element. Split always
-            // returns at least one element, so the length check below passes for any path.
-            string[] newfilelenz = newfile.Split('\\');//ファイル名チェック
+            // Splitting on the folder separators (backslashes, or slashes under Mono) puts the bare
+            // file name in the last element. Split always returns at least one element, so the
+            // length check below passes for any path.
+            string[] newfilelenz = newfile.Split('\\', '/');//ファイル名チェック
 
             //新たにファイルを開くとき
             if (readerActive != 0)
