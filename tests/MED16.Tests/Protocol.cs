@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using MelleVik;
 
@@ -62,6 +63,36 @@ namespace MED16.Tests
             Environment.SetEnvironmentVariable("MED16_DAQ_INPUT", null);
             Environment.SetEnvironmentVariable("MED16_DAQ_OUTPUT", null);
             Directory.Delete(Folder, true);
+        }
+    }
+
+    /// <summary>
+    /// A file the program records from the protocol's input (Rec, filters off): 2 traces of 1 s
+    /// (2 blocks each) with an interval of 1 s from the start of one to the start of the next, so
+    /// trace 2 starts at point 20000 of the recording.
+    /// </summary>
+    public sealed class RecordedFile : IDisposable
+    {
+        private readonly Protocol protocol = new Protocol();
+        public readonly string Path;
+
+        public RecordedFile()
+        {
+            using (MED16Form form = FormAccess.Open())
+            {
+                Protocol.Set(form, 2, "1", "1");
+                form.Get<TextBox>("textBoxExportDire").Text = Folder;
+                form.Get<TextBox>("textBoxExportfilename").Text = "rec";
+                form.Get<Button>("toolStripButtonRec").PerformClick();
+            }
+            Path = Directory.GetFiles(Folder, "*rec.endat").Single();
+        }
+
+        public string Folder => protocol.Folder;
+
+        public void Dispose()
+        {
+            protocol.Dispose();
         }
     }
 }
