@@ -533,6 +533,8 @@ namespace MelleVik
             if (file != null)
             {
                 NativeMethods.fclose(file);
+                // finishMethod runs again for the same recording when the window closes, or when
+                // a loop paused and resumed ends, so the file must not be closed again.
                 file = null;
             }
 
