@@ -5,14 +5,15 @@ namespace MelleVik
     public partial class MED16Form
     {
         /// <summary>
-        /// Replays the open file from the Play or Rec button: with the replay filters, the
-        /// thresholds and the EP cursors, each block in the chosen traces and times is read,
+        /// Replays the open file from the Play or Rec button: with the channels chosen on the
+        /// replay buttons, the replay filters, the thresholds and the EP cursors, each block in the chosen traces and times is read,
         /// analysed and drawn, until the range ends or Stop is pressed. Rec exports the blocks to
         /// name + ".csv", or name + ".short" in the short form, in the replay export folder.
         /// </summary>
         private void LoadData()
         {
             ReplayTyuuDisable();
+            GetSelectCh();
             readerSettei();
             reader.selectch = int.Parse(SelectOneCh);
             if (rectf != 0)
