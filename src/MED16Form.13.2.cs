@@ -610,8 +610,8 @@ namespace MelleVik
                         int len3 = (int)(float.Parse(step.PulseConfigS1[n].Pre) * 20);
                         int len4 = (int)(float.Parse(step.PulseConfigS1[n].Post) * 20);
                         PulseConfigs item = step.PulseConfigS1[n];
-                        // The waveform shape for every unit, including the edited one, is taken
-                        // from the stored item's Pulsetype.
+                        // The waveform shape is taken from the stored item's Pulsetype, and for
+                        // the edited unit from the edited one.
                         string pulseType = item.Pulsetype;
                         // A new PulseConfigs is built from the edited strings for the selected
                         // unit. The other units keep their existing objects.
@@ -622,6 +622,7 @@ namespace MelleVik
                             len3 = (int)(float.Parse(textBoxPre) * 20);
                             len4 = (int)(float.Parse(textBoxPost) * 20);
                             config.Pulsetype = comboBoxPulse;
+                            pulseType = comboBoxPulse;
                             config.Duration = textBoxDurationTrain;
                             config.Intensity = textBoxIntensity;
                             config.Pre = textBoxPre;
@@ -737,6 +738,7 @@ namespace MelleVik
                             len3 = (int)(float.Parse(textBoxPre) * 20);
                             len4 = (int)(float.Parse(textBoxPost) * 20);
                             config.Pulsetype = comboBoxPulse;
+                            pulseType = comboBoxPulse;
                             config.Duration = textBoxDurationTrain;
                             config.Intensity = textBoxIntensity;
                             config.Pre = textBoxPre;

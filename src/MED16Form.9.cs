@@ -379,7 +379,7 @@ public partial class MED16Form : Form
 		nint num = Module1.GetDC(wND);
 		Bitmap bitmap = new Bitmap(panelFreqDodai.Width, panelFreqDodai.Height);
 		Graphics graphics = Graphics.FromImage(bitmap);
-		nint num2 = graphics.GetHdc().ToInt32();
+		nint num2 = graphics.GetHdc();
 		Module1.BitBlt(num2, 0, 0, panelFreqDodai.Width, panelFreqDodai.Height, num, 0, 0, 13369376);
 		graphics.ReleaseHdc(new IntPtr(num2));
 		Module1.ReleaseDC(wND, num);
@@ -396,7 +396,7 @@ public partial class MED16Form : Form
 		nint num = Module1.GetDC(wND);
 		Bitmap bitmap = new Bitmap(panelRawDataUpDodai.Width, panelRawDataUpDodai.Height);
 		Graphics graphics = Graphics.FromImage(bitmap);
-		nint num2 = graphics.GetHdc().ToInt32();
+		nint num2 = graphics.GetHdc();
 		Module1.BitBlt(num2, 0, 0, panelRawDataUpDodai.Width, panelRawDataUpDodai.Height, num, 0, 0, 13369376);
 		graphics.ReleaseHdc(new IntPtr(num2));
 		Module1.ReleaseDC(wND, num);
@@ -413,7 +413,7 @@ public partial class MED16Form : Form
 		nint num = Module1.GetDC(wND);
 		Bitmap bitmap = new Bitmap(panelRawDataDodai.Width, panelRawDataDodai.Height);
 		Graphics graphics = Graphics.FromImage(bitmap);
-		nint num2 = graphics.GetHdc().ToInt32();
+		nint num2 = graphics.GetHdc();
 		Module1.BitBlt(num2, 0, 0, panelRawDataDodai.Width, panelRawDataDodai.Height, num, 0, 0, 13369376);
 		graphics.ReleaseHdc(new IntPtr(num2));
 		Module1.ReleaseDC(wND, num);

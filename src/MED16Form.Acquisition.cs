@@ -6,7 +6,8 @@ namespace MelleVik
     {
         /// <summary>
         /// Sets up a run from the Rec or Play button: the protocol's clock (trace time, interval
-        /// and traces from the boxes, Step 2 taken in turn when it is enabled), the input task,
+        /// and traces from the boxes, Step 2 taken in turn when it is enabled), the steps'
+        /// increments by repetition from their texts, the input task,
         /// the DC offset, filters, thresholds and EP cursors, and, when recording in the "Entry
         /// (16 bit)" format, the recording file "yyyyMMdd_HHhmmmsss_" + name + ".endat" in the
         /// export folder. Then the first tick starts the acquisition loop.
@@ -31,6 +32,10 @@ namespace MelleVik
             IntervalTime = 0f;
             KyuusiTyuu = 0;
             stimStop = 0;
+            Step1PP.autoincrementS1float = (float)getDoubleParse(Step1PP.autoincrementS1);
+            Step1PP.autoincrementS2float = (float)getDoubleParse(Step1PP.autoincrementS2);
+            Step2PP.autoincrementS1float = (float)getDoubleParse(Step2PP.autoincrementS1);
+            Step2PP.autoincrementS2float = (float)getDoubleParse(Step2PP.autoincrementS2);
 
             acquisition.setInputRange(double.Parse(comboInputRange.Text));
             if (acquisition.AITask() == 1)
