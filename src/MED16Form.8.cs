@@ -694,7 +694,7 @@ namespace MelleVik
 							return new float[]
 							{
 								num17,
-								(timeStampData[i] - timeStampData[num16]) * -0.05f
+								(timeStampData[i] - timeStampData[num16]) * 0.05f
 							};
 						}
 					}
@@ -750,7 +750,7 @@ namespace MelleVik
 							return new float[]
 							{
 								num17,
-								(readerTimeStamps[i] - readerTimeStamps[num16]) * -0.05f
+								(readerTimeStamps[i] - readerTimeStamps[num16]) * 0.05f
 							};
 						}
 					}

@@ -144,6 +144,14 @@ namespace MED16.Tests
                 form.Call("panelFreq_MouseMove", chart, at(0, amplitude, 200));
                 Assert.Equal(1, pointer.showing);
                 Assert.Equal("Time : 0\nAmplitude : " + amplitude + "\nS1 : 10\nS2 : 0", pointer.Controls[0].Text);
+
+                // ISI: the interval to the spike before, as the chart plots it.
+                form.Press("toolStripButtonMode");
+                int[] stamps = acquisition.TimeStampData[0];
+                float isi = (stamps[1] - stamps[0]) * 0.05f;
+                form.Call("panelFreq_MouseMove", chart, at(stamps[1] * 0.05 / 1000, isi, 200));
+                Assert.Equal(1, pointer.showing);
+                Assert.EndsWith("Value : " + isi, pointer.Controls[0].Text);
             }
         }
 
