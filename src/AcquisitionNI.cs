@@ -721,11 +721,7 @@ namespace MelleVik
             {
                 for (int ch = 0; ch < 16; ch++)
                 {
-                    double value = getMilliVolt(k, ch) - dcOffsetValue[ch];
-                    shortData[k * 16 + ch] = toShort(value * shortRate);
-                    double filtered = filter.filterSyori(ch, value);
-                    ChannelData[ch][(posA + k) % 50000] = filtered;
-                    selectChAry[ch][(posS + k) % 200000] = filtered;
+                    double filtered = syoriSample(k, ch, posA, posS);
                     if (detectspike.detectSyori(ch, filtered, Pthre[ch], Mthre[ch], Postthre[ch]) == 1)
                     {
                         SpikeData[ch][bin]++;
@@ -781,11 +777,7 @@ namespace MelleVik
             {
                 for (int ch = 0; ch < 16; ch++)
                 {
-                    double value = getMilliVolt(k, ch) - dcOffsetValue[ch];
-                    shortData[k * 16 + ch] = toShort(value * shortRate);
-                    double filtered = filter.filterSyori(ch, value);
-                    ChannelData[ch][(posA + k) % 50000] = filtered;
-                    selectChAry[ch][(posS + k) % 200000] = filtered;
+                    syoriSample(k, ch, posA, posS);
                 }
             }
             ringAdvance(10000);
@@ -801,6 +793,21 @@ namespace MelleVik
             Application.DoEvents();
             GC.KeepAlive(this);
             return 0;
+        }
+
+        /// <summary>
+        /// Takes sample k of channel ch of the block read: millivolts less the DC offset, kept as
+        /// 16 bits for the file, then filtered into the rings of ChannelData and selectChAry from
+        /// posA and posS. Returns the filtered value.
+        /// </summary>
+        private double syoriSample(int k, int ch, int posA, int posS)
+        {
+            double value = getMilliVolt(k, ch) - dcOffsetValue[ch];
+            shortData[k * 16 + ch] = toShort(value * shortRate);
+            double filtered = filter.filterSyori(ch, value);
+            ChannelData[ch][(posA + k) % 50000] = filtered;
+            selectChAry[ch][(posS + k) % 200000] = filtered;
+            return filtered;
         }
 
         /// <summary>
