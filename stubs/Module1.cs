@@ -1,9 +1,9 @@
 // Stand-in for the Windows (user32, gdi32) and OpenGL (opengl32, GLFW) functions that MED16Form
 // calls through Module1. There is no OpenGL renderer here: the gl* calls draw nothing. GetDC,
-// ReleaseDC and BitBlt copy a window's pixels through GDI+, glfwPollEvents pumps the Windows Forms
-// message queue (it is the acquisition and replay loops' message pump), and fclose is the real C
-// library's. Win32, GL, Gl and MED16Base.Module1 are other names of this class, and WindowHandle
-// and HDC__ other names of HWND__.
+// ReleaseDC and BitBlt copy the pixels a window shows on the screen through GDI+, glfwPollEvents
+// pumps the Windows Forms message queue (it is the acquisition and replay loops' message pump),
+// and fclose is the real C library's. Win32, GL, Gl and MED16Base.Module1 are other names of this
+// class, and WindowHandle and HDC__ other names of HWND__.
 global using Win32 = Module1;
 global using GL = Module1;
 global using Gl = Module1;
@@ -29,8 +29,9 @@ public unsafe class Module1
     public static int ReleaseDC(IntPtr hWnd, IntPtr hDC) => 1;
 
     /// <summary>
-    /// Copies a width x height block of the window behind hdcSrc, from (x1, y1), into the GDI+
-    /// graphics behind hdc at (x, y). Only the plain copy (SRCCOPY) is done.
+    /// Copies a width x height block of what the window behind hdcSrc shows on the screen, from
+    /// (x1, y1), children included, into the GDI+ graphics behind hdc at (x, y). Only the plain
+    /// copy (SRCCOPY) is done.
     /// </summary>
     public static int BitBlt(IntPtr hdc, int x, int y, int cx, int cy, IntPtr hdcSrc, int x1, int y1, int rop)
     {
@@ -39,11 +40,9 @@ public unsafe class Module1
         {
             return 0;
         }
-        using (Bitmap window = new Bitmap(control.Width, control.Height))
         using (Graphics target = Graphics.FromHdc(hdc))
         {
-            control.DrawToBitmap(window, new Rectangle(0, 0, control.Width, control.Height));
-            target.DrawImage(window, new Rectangle(x, y, cx, cy), new Rectangle(x1, y1, cx, cy), GraphicsUnit.Pixel);
+            target.CopyFromScreen(control.PointToScreen(new Point(x1, y1)), new Point(x, y), new Size(cx, cy));
         }
         return 1;
     }

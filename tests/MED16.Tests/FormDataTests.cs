@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -97,15 +98,40 @@ namespace MED16.Tests
                 string rows = string.Concat(Enumerable.Range(0, 3).Select(i => acquisition.spikeTime[i] + "\t" + acquisition.SpikeData[0][i] + "\n"));
                 Assert.Equal("time (ms)\tSpikes per Second\n" + rows, Clipboard.GetText());
                 Assert.EndsWith("2000\t10\n", rows);
+
+                // The image copy is the chart as the screen shows it: the axes, ticks and labels
+                // that pictureBoxFreq holds left of the plot area. (Each window of a test run
+                // opens further down the screen; this one is moved back to be all on it.)
+                form.Location = Point.Empty;
+                Application.DoEvents();
+                form.Menu("toolStripMenuItemCopyImage");
+                Bitmap copied = ClipboardImage();
+                Bitmap axes = (Bitmap)form.Get<PictureBox>("pictureBoxFreq").Image;
+                Assert.Equal(form.Box("panelFreqDodai").Size, copied.Size);
+                int ink = 0;
+                for (int x = 0; x < form.Box("panelFreq").Left; x++)
+                {
+                    for (int y = 0; y < copied.Height; y++)
+                    {
+                        Assert.Equal(axes.GetPixel(x, y).ToArgb(), copied.GetPixel(x, y).ToArgb());
+                        ink += axes.GetPixel(x, y).GetBrightness() < 0.5f ? 1 : 0;
+                    }
+                }
+                Assert.True(ink > 100);
                 form.Press("toolStripButtonMode");
                 form.Menu("toolStripMenuItemCopyData");
                 Assert.Equal("time (ms)\tAmplitude (uV)\n0\t" + acquisition.EPAmpData[0][0] * 1000 / acquisition.shortRate + "\n", Clipboard.GetText());
-
-                // Under Mono a bitmap put on the clipboard cannot be read back in the same
-                // process: what shows is that the image copy replaced the clipboard's content.
-                form.Menu("toolStripMenuItemCopyImage");
-                Assert.False(Clipboard.ContainsText());
             }
+        }
+
+        /// <summary>
+        /// The bitmap on the clipboard. Under Mono, Clipboard cannot read a bitmap back in the
+        /// process that put it there; its X11 driver keeps it in its clipboard store.
+        /// </summary>
+        private static Bitmap ClipboardImage()
+        {
+            object store = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Clipboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            return (Bitmap)store.GetType().GetField("image_source", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(store);
         }
 
         [Fact]
