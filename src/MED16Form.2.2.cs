@@ -941,6 +941,8 @@ namespace MelleVik
             GridColor16 = color3;
 
             RawUpCheck(RawUpXaxis);
+            textBoxRawXMin.Text = "0";
+            textBoxRawXMax.Text = RawUpXaxis;
             RawXCheck(RawXaxis);
             // The stored Y range applies only when autoscale is off; with autoscale on, the range
             // comes from the data.

@@ -186,8 +186,8 @@ namespace MED16.Tests
             form.Call("panelRawData1_MouseClick", form.Get<Panel>("panelRawData1"), new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             form.Get<TextBox>("textBoxRawYMax").Text = "50";
             form.Get<TextBox>("textBoxRawYMin").Text = "-200";
-            form.Get<TextBox>("textBoxRawXMin").Text = "0";
-            form.Get<TextBox>("textBoxRawXMax").Text = "0.1";
+            // The selected-channel chart shows the time window of the settings (10 s).
+            Assert.Equal(new[] { "0", "10" }, new[] { form.Get<TextBox>("textBoxRawXMin").Text, form.Get<TextBox>("textBoxRawXMax").Text });
             Play();
             Assert.Equal(20, reader.spikeCount[0]);
 
@@ -205,7 +205,8 @@ namespace MED16.Tests
             Assert.Equal(20, reader.spikeCount[0]);
 
             // EP cursors at 10 and 80 ms hold the pulses at 50 ms; cursor 1 typed to 60 ms leaves
-            // them out; dragged to 40 ms, the nearer cursor (1) takes them in again.
+            // them out; dragged 2 pixels in (41.667 ms of the 10 s window), the nearer cursor (1)
+            // takes them in again.
             form.Get<Button>("toolStripButtonMode").PerformClick();
             Assert.InRange(reader.EPAmpData[0][0], 1600, 1660);
             TextBox ep1 = form.Get<TextBox>("textBoxEp1");
@@ -214,8 +215,8 @@ namespace MED16.Tests
             Play();
             Assert.Equal(new short[] { 0, 0 }, reader.EPAmpData[0].Take(2));
             Assert.InRange(reader.EPAmpData[5][0], 1600, 1660);
-            Drag(raw, raw.Width * 40 / 100, raw.Height / 2);
-            Assert.Equal(new[] { "40.000", "80.000" }, new[] { ep1.Text, form.Get<TextBox>("textBoxEp2").Text });
+            Drag(raw, 2, raw.Height / 2);
+            Assert.Equal(new[] { "41.667", "80.000" }, new[] { ep1.Text, form.Get<TextBox>("textBoxEp2").Text });
             Play();
             Assert.InRange(reader.EPAmpData[0][1], 1600, 1660);
         }
