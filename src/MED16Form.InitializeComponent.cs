@@ -549,6 +549,7 @@ namespace MelleVik
             this.toolStripButtonBack.TabIndex = 4;
             this.toolStripButtonBack.Text = "<<";
             this.toolStripButtonBack.UseVisualStyleBackColor = true;
+            this.toolStripButtonBack.Click += new System.EventHandler(this.toolStripButtonBack_Click);
             // 
             // toolStripButtonNext
             // 
@@ -558,6 +559,7 @@ namespace MelleVik
             this.toolStripButtonNext.TabIndex = 5;
             this.toolStripButtonNext.Text = ">>";
             this.toolStripButtonNext.UseVisualStyleBackColor = true;
+            this.toolStripButtonNext.Click += new System.EventHandler(this.toolStripButtonNext_Click);
             // 
             // toolStripButtonSwitch
             // 
@@ -2717,6 +2719,7 @@ namespace MelleVik
             this.toolStripButtonBack2.TabIndex = 4;
             this.toolStripButtonBack2.Text = "<<";
             this.toolStripButtonBack2.UseVisualStyleBackColor = true;
+            this.toolStripButtonBack2.Click += new System.EventHandler(this.toolStripButtonBack_Click);
             // 
             // toolStripButtonNext2
             // 
@@ -2726,6 +2729,7 @@ namespace MelleVik
             this.toolStripButtonNext2.TabIndex = 5;
             this.toolStripButtonNext2.Text = ">>";
             this.toolStripButtonNext2.UseVisualStyleBackColor = true;
+            this.toolStripButtonNext2.Click += new System.EventHandler(this.toolStripButtonNext_Click);
             // 
             // toolStripButtonSwitch2
             // 

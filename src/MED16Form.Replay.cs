@@ -7,14 +7,19 @@ namespace MelleVik
         /// <summary>
         /// Replays the open file from the Play or Rec button: with the channels chosen on the
         /// replay buttons, the replay filters, the thresholds and the EP cursors, each block in the chosen traces and times is read,
-        /// analysed and drawn, until the range ends or Stop is pressed. Rec exports the blocks to
-        /// name + ".csv", or name + ".short" in the short form, in the replay export folder.
+        /// analysed and drawn, until the range ends or Stop or Pause is pressed. A paused replay
+        /// keeps its place, and Play goes on from there. Rec exports the blocks to name + ".csv",
+        /// or name + ".short" in the short form, in the replay export folder.
         /// </summary>
         private void LoadData()
         {
+            byte paused = PauseTyuu;
             ReplayTyuuDisable();
-            GetSelectCh();
-            readerSettei();
+            if (paused == 0)
+            {
+                GetSelectCh();
+                readerSettei();
+            }
             reader.selectch = int.Parse(SelectOneCh);
             if (rectf != 0)
             {
@@ -34,8 +39,65 @@ namespace MelleVik
                 reader.fileclose();
                 rectf = 0;
                 reader.rectf = 0;
+                // A paused export ends, as a stopped one does.
+                PauseTyuu = 0;
             }
-            StopTyuuDisable();
+            if (PauseTyuu == 0)
+            {
+                StopTyuuDisable();
+            }
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// >> of either panel, in a paused or stopped replay: reads, analyses and draws the next
+        /// block of the chosen traces and times, with its trace and time. At the end of the range
+        /// it stays there. A stopped replay starts at the first block.
+        /// </summary>
+        private void toolStripButtonNext_Click(object sender, EventArgs e)
+        {
+            StepReplay(false);
+        }
+
+        /// <summary>
+        /// << of either panel: goes back one block. The analysis of a replay adds up block by
+        /// block, so the range is read again from its first block up to the block before the one
+        /// shown (NowSeleIndex - 1). At the first block it stays there.
+        /// </summary>
+        private void toolStripButtonBack_Click(object sender, EventArgs e)
+        {
+            StepReplay(true);
+        }
+
+        /// <summary>
+        /// One step of a replay: the stepping layout (NextTyuuDisable), the block drawn and its
+        /// labels shown, and the layout at the end of a replay (EndTyuuDisable) once the range is
+        /// done. The replay counts as paused, so Play goes on from the block shown.
+        /// </summary>
+        private void StepReplay(bool back)
+        {
+            if (readerActive == 0)
+            {
+                return;
+            }
+            int shown = reader.NowSeleIndex - 1;
+            if (back || PauseTyuu == 0)
+            {
+                readerSettei();
+                PauseTyuu = 1;
+            }
+            NextTyuuDisable();
+            do
+            {
+                readData();
+            }
+            while (back && PlayTyuu != 0 && reader.NowSeleIndex < shown);
+            progressMessage();
+            DrawChartLoad();
+            if (reader.isLastBlockReplay() != 0)
+            {
+                EndTyuuDisable();
+            }
             GC.KeepAlive(this);
         }
 

@@ -98,6 +98,50 @@ namespace MED16.Tests
         }
 
         [Fact]
+        public void PausedReplayStepsBlockByBlockThenPlayGoesOn()
+        {
+            Open();
+            Label trace = form.Get<Label>("labelRemainingTraceRep");
+            Label time = form.Get<Label>("labelRemainingRep");
+            EventHandler pause = null;
+            pause = (sender, e) =>
+            {
+                time.TextChanged -= pause;
+                form.Get<Button>("toolStripButtonPause2").PerformClick();
+            };
+            time.TextChanged += pause;
+            Play();
+
+            // Paused at the first block; >> (of either panel) to the end and once past it, <<
+            // to the start and once past it. Each shows its block's trace and time, the spikes of
+            // channel 1 up to the block's end, and the selected channel's chart up to that end
+            // in its trace (of 20000 points).
+            var steps = new (string button, string trace, string time, int end)[]
+            {
+                (null, "0001", "00:00:00", 10000),
+                ("toolStripButtonNext2", "0001", "00:00:01", 20000),
+                ("toolStripButtonNext", "0002", "00:00:00", 30000),
+                ("toolStripButtonNext2", "0002", "00:00:01", 40000),
+                ("toolStripButtonNext2", "0002", "00:00:01", 40000),
+                ("toolStripButtonBack2", "0002", "00:00:00", 30000),
+                ("toolStripButtonBack", "0001", "00:00:01", 20000),
+                ("toolStripButtonBack2", "0001", "00:00:00", 10000),
+                ("toolStripButtonBack2", "0001", "00:00:00", 10000),
+            };
+            foreach (var step in steps)
+            {
+                if (step.button != null) form.Get<Button>(step.button).PerformClick();
+                Assert.Equal(new[] { step.trace, step.time }, new[] { trace.Text, time.Text });
+                Assert.Equal(Points(1000, step.end, 2000), Stamps(0));
+                Assert.Equal((step.end - 1) % 20000 + 1, reader.DrawSelectChMaxIndex);
+            }
+
+            Play();
+            Assert.Equal(Points(1000, 40000, 2000), Stamps(0));
+            Assert.Equal(28, reader.spikeCount.Sum());
+        }
+
+        [Fact]
         public void OpenWithNoFileChosenLeavesReplayOff()
         {
             Open("openFileDialog1");
