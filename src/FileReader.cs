@@ -14,9 +14,8 @@ namespace MelleVik
         private BinaryReader br;
 
         /// <summary>
-        /// Counts every enabled channel flag among all 64 header bytes. It is never reset, so
-        /// calling ReadFileHeader twice on one instance keeps adding to the count and shifts
-        /// chIndex.
+        /// Counts every enabled channel flag among all 64 header bytes. ReadFileHeader resets it
+        /// before counting.
         /// </summary>
         private int AC;//波形数格納場所
         /// <summary>
@@ -629,6 +628,7 @@ namespace MelleVik
             // Factor for turning raw sample bits into voltage. It is only stored here.
             conversionFactor = br.ReadDouble();
             ACoutput = 0;
+            AC = 0;
 
             //ファイルから出力するアナログチャンネルを読み込み
             ch = 0;
@@ -1227,12 +1227,12 @@ namespace MelleVik
         }
 
         /// <summary>
-        /// FileSetOn is set only after a header has been parsed. A file that was opened but never
-        /// parsed is not closed here.
+        /// FileSetOn is set only after a header has been parsed. Any opened file is closed here,
+        /// whether or not it was parsed.
         /// </summary>
         public void Close()
         {
-            if (FileSetOn != 0)
+            if (br != null)
             {
                 br.Close();
                 fs.Close();
@@ -1376,7 +1376,7 @@ namespace MelleVik
             int sum;
             // Same block addressing as backSpikeTopBlock. This reads the 39-byte header of block
             // NowBlock and leaves the stream at its samples.
-            fs.Position = (39 + perBlockSize) * (NowBlock) + 123;
+            fs.Position = (39L + perBlockSize) * (NowBlock) + 123;
 
             traceNumberIndex = ReadTraceNumber();    // ここでrace番号と先頭ブロックがわかる
             traceBlockNumberIndex = br.ReadInt32();
