@@ -296,6 +296,7 @@ namespace MelleVik
             double xMin = ((float)EpXScale) * xMinText;
             double xMaxText = checkText(textBoxFreqXMax.Text);
             double xMax = ((float)EpXScale) * xMaxText;
+            freqxMin = (float)xMin;
             freqxMax = (float)xMax;
             float xScale = (float)(width / (double)(float)(int)(xMax - xMin));
             int channel = selectCh;
@@ -598,9 +599,7 @@ namespace MelleVik
                             int radius = PointRadius;
                             if ((float)(xMP - radius) <= (double)x && (float)(radius + xMP) >= (double)x && (float)(yMP - radius) <= (double)y && (float)(radius + yMP) >= (double)y)
                             {
-                                // In the all-steps branch, the time is divided by EpXScale and
-                                // rounded to 0.01. The single-step branch below divides by 1000
-                                // and rounds to 0.1 instead.
+                                // The time is divided by EpXScale and rounded to 0.01.
                                 array[0] = (float)Math.Round((double)(float)(acquisition.epKeikaTime[index] / EpXScale), 2);
                                 array[1] = (float)(acquisition.EPAmpData[selectCh][index] / acquisition.shortRate * EpYScale);
                                 // When both steps are enabled, responses alternate between the two
@@ -686,7 +685,7 @@ namespace MelleVik
                             int radius = PointRadius;
                             if ((float)(xMP - radius) <= (double)x && (float)(radius + xMP) >= (double)x && (float)(yMP - radius) <= (double)y && (float)(radius + yMP) >= (double)y)
                             {
-                                array[0] = (float)Math.Round((double)(float)(acquisition.epKeikaTime[index] / 1000.0), 1);
+                                array[0] = (float)Math.Round((double)(float)(acquisition.epKeikaTime[index] / EpXScale), 2);
                                 array[1] = (float)(acquisition.EPAmpData[selectCh][index] / acquisition.shortRate * EpYScale);
                                 if (CheckStep1Enable.Checked && CheckStep2Enable.Checked)
                                 {
@@ -942,6 +941,7 @@ namespace MelleVik
             // The bitmap's HDC must be released before the Bitmap is handed to the clipboard. The
             // window DC is returned with ReleaseDC because it was obtained with GetDC.
             graphics.ReleaseHdc((IntPtr)hdc2);
+            graphics.Dispose();
             Module1.ReleaseDC((IntPtr)handle, hdc);
             Clipboard.SetDataObject(image);
             GC.KeepAlive(this);
@@ -959,6 +959,7 @@ namespace MelleVik
             var hdc2 = (long)graphics.GetHdc().ToInt32();
             Module1.BitBlt((IntPtr)hdc2, 0, 0, panelRawDataUpDodai.Width, panelRawDataUpDodai.Height, hdc, 0, 0, 13369376u);
             graphics.ReleaseHdc((IntPtr)hdc2);
+            graphics.Dispose();
             Module1.ReleaseDC((IntPtr)handle, hdc);
             Clipboard.SetDataObject(image);
             GC.KeepAlive(this);
