@@ -42,7 +42,11 @@ namespace MelleVik
                 Bitmap myCanvas = new Bitmap(Width1, pictureHeight);
                 // The canvas and its Graphics are kept in the form fields scaleCanvasTime and
                 // graphcs, so each call replaces them.
+                if (scaleCanvasTime != null && scaleCanvasTime != pictureBoxTimeLine.Image)
+                    scaleCanvasTime.Dispose();
                 scaleCanvasTime = myCanvas;
+                if (graphcs != null)
+                    graphcs.Dispose();
                 graphcs = Graphics.FromImage(myCanvas);
 
                 //背景を白色にする
@@ -51,9 +55,13 @@ namespace MelleVik
 
                 //ペン作成
                 Color blackpen = Color.Black;
+                if (blackPen != null)
+                    blackPen.Dispose();
                 blackPen = new Pen(blackpen);
 
                 //フォント作成
+                if (font != null)
+                    font.Dispose();
                 font = new Font(fonttitle, 9);
                 //文字列を描くときの書式を指定
                 drawFormat = new StringFormat();
@@ -98,6 +106,7 @@ namespace MelleVik
                 x1 = Width1 - YohakuY * 2;
                 y1 = pictureHeight - YohakuTStim * 2;
                 //横線作成
+                font.Dispose();
                 font = new Font(fontscale, 8);
                 int hTurn = 6; //横幅
                 hEnd = 5;
@@ -167,7 +176,10 @@ namespace MelleVik
                 }
                 // The new bitmap becomes visible only here, so an exception earlier in the method
                 // leaves the previous image on screen.
+                Image oldImage = pictureBoxTimeLine.Image;
                 pictureBoxTimeLine.Image = scaleCanvasTime;
+                if (oldImage != null && oldImage != scaleCanvasTime)
+                    oldImage.Dispose();
             }
             catch (Exception ex)
             {
