@@ -39,9 +39,10 @@ namespace MelleVik
             // The GDI+ DC must be released before the Graphics or the bitmap are used again.
             // Otherwise bmp may not hold the copied pixels.
             gg.ReleaseHdc(t);
+            gg.Dispose();
             // Every GetDC needs a matching ReleaseDC, or the window's DC stays held.
             Module1.ReleaseDC((WindowHandle*)hwnd.ToPointer(), hdc);
-            // The bitmap is placed on the clipboard as an object; gg is not disposed here.
+            // The bitmap is placed on the clipboard as an object.
             Clipboard.SetDataObject(bmp);
             GC.KeepAlive(this);
         }
@@ -503,17 +504,22 @@ namespace MelleVik
 
                 canvas2 = new Bitmap(WidthPictureSTInt, HeightPictureInt);
                 // The new bitmap replaces the previous one in scaleCanvasTime each call; the old
-                // one is not disposed here.
+                // one is disposed once the picture box shows the new one.
+                var oldCanvas = scaleCanvasTime;
                 scaleCanvasTime = canvas2;
 
+                this.graphcs?.Dispose();
                 this.graphcs = Graphics.FromImage(canvas2);
                 myColor = Color.FromArgb(255, 255, 255);
                 this.graphcs.Clear(myColor);
                 col = Color.FromArgb(0, 0, 0);
+                blackPen?.Dispose();
                 blackPen = new Pen(col);
 
+                font?.Dispose();
                 font = new Font(fonttitle, 9);
 
+                drawFormat?.Dispose();
                 drawFormat = new StringFormat();
                 drawFormat.Alignment = StringAlignment.Near;
                 drawFormat.LineAlignment = StringAlignment.Center;
@@ -546,6 +552,7 @@ namespace MelleVik
                 float tslx = (float)(picW - MarginLeft * 2d);
                 float tsly = (float)(picH - YohakuTStim * 2d);
 
+                font.Dispose();
                 font = new Font(fontscale, 8);
 
                 // gridNum + 1 ticks, including both ends, evenly spaced over tslx. For example,
@@ -593,6 +600,7 @@ namespace MelleVik
                 }
 
                 pictureBoxTimeLine.Image = scaleCanvasTime;
+                if (oldCanvas != null && oldCanvas != scaleCanvasTime) oldCanvas.Dispose();
             }
 
             catch (Exception ee)
@@ -697,8 +705,14 @@ namespace MelleVik
                         // the bottom margin.
                         d = (float)((double)YKijun * h + yohaku);
                         // gtin and gt are computed here but not used in the drawing below.
-                        gtin = getgoukeiTraceTimeIn();
-                        gt = getgoukeiTraceTime();
+                        try
+                        {
+                            gtin = getgoukeiTraceTimeIn();
+                            gt = getgoukeiTraceTime();
+                        }
+                        catch (Exception)
+                        {
+                        }
                         ppary = new int[2];
                         // Only the tab whose focus combo currently names S1 gets a highlighted
                         // pulse range. Any other case uses -1/-1, which makes the range test below
@@ -870,8 +884,14 @@ namespace MelleVik
                         r = 0;
                         y = 0;
                         d = (float)((double)YKijun * h + yohaku);
-                        gtin = getgoukeiTraceTimeIn();
-                        gt = getgoukeiTraceTime();
+                        try
+                        {
+                            gtin = getgoukeiTraceTimeIn();
+                            gt = getgoukeiTraceTime();
+                        }
+                        catch (Exception)
+                        {
+                        }
                         ppary = new int[2];
                         // The highlight here applies only when the tab's focus combo names S2.
                         // Otherwise -1/-1 disables it.
