@@ -37,8 +37,8 @@ namespace MelleVik
 
             if (f == 0)
             {
-                // Existing units are added to the length only when insertAfter is non-zero.
-                if (insertAfter != 0)
+                // Existing units are always added to the length, since the rebuild renders them all.
+                if (step.S1ChAddNum > 0)
                 {
                     for (int i = 0; i < step.S1ChAddNum; i++)
                     {
@@ -211,7 +211,7 @@ namespace MelleVik
                 // next insert defaults to appending at the end.
                 comboBoxUnitObj.Items.Clear();
                 comboBoxUnitObj.Items.AddRange((object[])unitNumbers);
-                comboBoxUnitObj.Text = unitNumbers[unitNumbers.Length - 1];
+                comboBoxUnitObj.Text = unitNumbers.Length > 0 ? unitNumbers[unitNumbers.Length - 1] : "0";
                 // Both previews are redrawn for the step on the selected tab, not necessarily the
                 // step passed in.
                 autoStimF1Draw(getNowStep());
@@ -221,7 +221,7 @@ namespace MelleVik
 
             // Output S2 follows the same steps as S1, using the S2ChAddNum, PulseConfigS2,
             // AryLengthS2 and PulseAmplitudeAryS2 members.
-            if (insertAfter != 0)
+            if (step.S2ChAddNum > 0)
             {
                 for (int i = 0; i < step.S2ChAddNum; i++)
                 {
@@ -363,7 +363,7 @@ namespace MelleVik
             }
             comboBoxUnitObj.Items.Clear();
             comboBoxUnitObj.Items.AddRange((object[])unitNumbers2);
-            comboBoxUnitObj.Text = unitNumbers2[unitNumbers2.Length - 1];
+            comboBoxUnitObj.Text = unitNumbers2.Length > 0 ? unitNumbers2[unitNumbers2.Length - 1] : "0";
             autoStimF1Draw(getNowStep());
             autoStimF2Draw(getNowStep());
             return 1;
@@ -466,19 +466,19 @@ namespace MelleVik
         }
 
         /// <summary>
-        /// Returns 1 only when every first-tab input parses as a float. It checks the intensity
+        /// Returns 1 only when every first-tab input parses as a number, the unit fields as int. It checks the intensity
         /// through getIntensityValue rather than as raw text.
         /// </summary>
         private byte Step1Check1()
         {
             try
             {
-                float.Parse(comboBoxUnit.Text);
+                int.Parse(comboBoxUnit.Text);
                 float.Parse(textBoxDurationTrain.Text);
                 float.Parse(getIntensityValue(textBoxIntensity));
                 float.Parse(textBoxPre.Text);
                 float.Parse(textBoxPost.Text);
-                float.Parse(textBoxUnits.Text);
+                int.Parse(textBoxUnits.Text);
                 return 1;
             }
             catch (Exception)
@@ -494,12 +494,12 @@ namespace MelleVik
         {
             try
             {
-                float.Parse(comboBoxUnit2.Text);
+                int.Parse(comboBoxUnit2.Text);
                 float.Parse(textBoxDurationTrain2.Text);
                 float.Parse(getIntensityValue(textBoxIntensity2));
                 float.Parse(textBoxPre2.Text);
                 float.Parse(textBoxPost2.Text);
-                float.Parse(textBoxUnits2.Text);
+                int.Parse(textBoxUnits2.Text);
                 return 1;
             }
             catch (Exception)
@@ -515,12 +515,12 @@ namespace MelleVik
         {
             try
             {
-                float.Parse(comboBoxUnitM.Text);
+                int.Parse(comboBoxUnitM.Text);
                 float.Parse(textBoxDurationTrainM.Text);
                 float.Parse(getIntensityValue(textBoxIntensityM));
                 float.Parse(textBoxPreM.Text);
                 float.Parse(textBoxPostM.Text);
-                float.Parse(textBoxUnitsM.Text);
+                int.Parse(textBoxUnitsM.Text);
                 return 1;
             }
             catch (Exception)

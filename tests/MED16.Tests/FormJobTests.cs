@@ -103,6 +103,15 @@ namespace MED16.Tests
                 Assert.Equal(new[] { 12f, 0f, 5f }, step1.PulseAmplitudeAry.At(0, 20, 40));
                 Assert.Equal("2", unit.Text);
                 Assert.Equal("5", intensity.Text);
+
+                // Unit 0 puts the new unit before all the others.
+                form.Get<ComboBox>("comboBoxUnit").SelectedIndex = -1;
+                unit.Text = "0";
+                intensity.Text = "7";
+                form.Box("textBoxUnits").Text = "1";
+                form.Press("buttonAddStep1");
+                Assert.Equal(3, step1.S1ChAddNum);
+                Assert.Equal(new[] { 7f, 12f, 5f }, step1.PulseAmplitudeAry.At(0, 40, 80));
             }
         }
 
@@ -151,7 +160,10 @@ namespace MED16.Tests
                 duration.Text = "1x";
                 form.Press("buttonAddStep1");
                 form.Call("textBoxTrain_KeyDown", duration, Ui.Return);
-                Assert.Equal(new[] { "Please input a numerical value.", "Please input a numerical value." }, dialogs.Shown);
+                duration.Text = "1";
+                form.Box("textBoxUnits").Text = "1.5";
+                form.Press("buttonAddStep1");
+                Assert.Equal(new[] { "Please input a numerical value.", "Please input a numerical value.", "Please input a numerical value." }, dialogs.Shown);
                 Assert.Equal("0.1", step1.PulseConfigS1.Single().Duration);
 
                 // 1 s of record time holds 10 units of 100 ms but not 11.
@@ -171,7 +183,7 @@ namespace MED16.Tests
                 form.Box("textBoxUnitsM").Text = "20";
                 form.Press("buttonAddStepM");
                 Assert.Equal(21, form.Get<PulseParameters>("StepMPP").S1ChAddNum);
-                Assert.Equal(3, dialogs.Shown.Count);
+                Assert.Equal(4, dialogs.Shown.Count);
             }
         }
 
