@@ -263,7 +263,7 @@ namespace MelleVik
 				int insertAt = int.Parse(comboBoxUnitObj.Text);
 				int totalLength = 0;
 				int addCount = int.Parse(textBoxUnits);
-				if (insertAt == 0)
+				if (insertAt == 0 && step.S1ChAddNum == 0)
 				{
 					if (0 < addCount)
 					{
@@ -550,7 +550,7 @@ namespace MelleVik
 				comboBoxUnitObj.Items.Clear();
 				comboBoxUnitObj.Items.AddRange(units);
 				// Selects the last unit, so a following add appends after it by default.
-				comboBoxUnitObj.Text = units[units.Length - 1];
+				comboBoxUnitObj.Text = units.Length > 0 ? units[units.Length - 1] : "0";
 				autoStimF1Draw(getNowStep());
 				autoStimF2Draw(getNowStep());
 				return 1;
@@ -560,7 +560,7 @@ namespace MelleVik
 			int insertAt2 = int.Parse(comboBoxUnitObj.Text);
 			int totalLength2 = 0;
 			int addCount2 = int.Parse(textBoxUnits);
-			if (insertAt2 == 0)
+			if (insertAt2 == 0 && step.S2ChAddNum == 0)
 			{
 				if (0 < addCount2)
 				{
@@ -811,7 +811,7 @@ namespace MelleVik
 			}
 			comboBoxUnitObj.Items.Clear();
 			comboBoxUnitObj.Items.AddRange(units2);
-			comboBoxUnitObj.Text = units2[units2.Length - 1];
+			comboBoxUnitObj.Text = units2.Length > 0 ? units2[units2.Length - 1] : "0";
 			autoStimF1Draw(getNowStep());
 			autoStimF2Draw(getNowStep());
 			return 1;
@@ -892,19 +892,19 @@ namespace MelleVik
 		}
 
 		/// <summary>
-		/// Returns 1 only if every field parses as a float. The parsed values are discarded.
+		/// Returns 1 only if every field parses as a number, with the unit fields as int. The parsed values are discarded.
 		/// setStepF parses the fields again, parsing the unit counts as int.
 		/// </summary>
 		private byte Step1Check1()
 		{
 			try
 			{
-				float value = float.Parse(comboBoxUnit.Text);
+				float value = int.Parse(comboBoxUnit.Text);
 				value = float.Parse(textBoxDurationTrain.Text);
 				value = float.Parse(getIntensityValue(textBoxIntensity));
 				value = float.Parse(textBoxPre.Text);
 				value = float.Parse(textBoxPost.Text);
-				value = float.Parse(textBoxUnits.Text);
+				value = int.Parse(textBoxUnits.Text);
 				byte b = 1;
 				return b;
 			}
