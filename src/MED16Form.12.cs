@@ -441,7 +441,7 @@ namespace MelleVik
 
                         for (int i_pre = 0; i_pre < pre; i_pre++)
                         {
-                            step.PulseAmplitudeAryS2[i_pre + k] = 0;
+                            returnwave[i_pre + k] = 0;
                         }
                         // k moves past the pre gap. Those positions in returnwave already hold
                         // zero from initialisation.
