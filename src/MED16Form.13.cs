@@ -988,11 +988,13 @@ namespace MelleVik
 		/// </summary>
 		private void buttonExportReplay_Click(object sender, EventArgs e)
 		{
-			FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+			using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
 			{
-				string selectedPath = folderBrowserDialog.SelectedPath;
-				this.textBoxExportDireReplay.Text = selectedPath;
+				if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+				{
+					string selectedPath = folderBrowserDialog.SelectedPath;
+					this.textBoxExportDireReplay.Text = selectedPath;
+				}
 			}
 			GC.KeepAlive(this);
 		}
