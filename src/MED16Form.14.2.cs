@@ -352,11 +352,9 @@ namespace MelleVik
                     }
                     for (int l = 0; l < num6; l++)
                     {
-                        // The pre-time zeros here are written into step.PulseAmplitudeAryS2 and
-                        // not into the returned array. That stored buffer must be at least as long
-                        // as the computed layout, or this throws IndexOutOfRangeException. The
-                        // returned array is already zero in those slots.
-                        step.PulseAmplitudeAryS2[l + num8] = 0f;
+                        // The pre-time zeros are written into the returned array, which is
+                        // already zero in those slots.
+                        array[l + num8] = 0f;
                     }
                     num8 += num6;
                     int num11 = (int)(num9 * 20.0);
