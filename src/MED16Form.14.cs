@@ -366,9 +366,10 @@ namespace MelleVik
 
         public void RawXCheck(string x)
         {
-          // Checks eight values from 10 to 500. No branch ticks MenuItemRawX1, so x equal to 1
-          // leaves the whole group unticked.
-          if (double.Parse(x) == 10)
+          // Checks nine values from 1 to 500. Any other number leaves the whole group unticked.
+          if (double.Parse(x) == 1)
+          {MenuItemRawX1.Checked = true;}
+          else if (double.Parse(x) == 10)
           {MenuItemRawX10.Checked = true;}
           else if (double.Parse(x) == 20)
           {MenuItemRawX20.Checked = true;}

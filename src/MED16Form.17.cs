@@ -82,7 +82,11 @@ public partial class MED16Form : Form
 
 	public void RawXCheck(string x)
 	{
-		if (double.Parse(x) == 10.0)
+		if (double.Parse(x) == 1.0)
+		{
+			MenuItemRawX1.Checked = true;
+		}
+		else if (double.Parse(x) == 10.0)
 		{
 			MenuItemRawX10.Checked = true;
 		}
