@@ -10,8 +10,9 @@ namespace MelleVik
 
         private void comboBoxEasySettings_SelectedIndexChanged(System.Object sender, System.EventArgs e)
         {
-            // Any exception, including a bad number in a combo box or a stored config, is only
-            // written to the console. The form can then be left with part of a profile applied.
+            // Any exception, including a bad number in a combo box or a stored config, is
+            // written to the console and shown to the user. The form can then be left with part of a
+            // profile applied.
             try
             {
                 // First the current form state is saved into the profile being left. "Custom" has
@@ -259,6 +260,7 @@ namespace MelleVik
             catch (Exception ex)
             {
                 System.Console.WriteLine(ex);
+                new ShowAlertForm(ex.Message).ShowDialog();
             }
         }
 
