@@ -82,9 +82,9 @@ namespace MelleVik
 			epyMax = ymax;
 
 			// The trace is always scaled from the text-box values, whichever mode filled them;
-			// double.Parse is used here instead of checkText.
-			tmax = double.Parse(textBoxFreqYMax.Text);
-			tmin = double.Parse(textBoxFreqYMin.Text);
+			// checkText is used here as well.
+			tmax = checkText(textBoxFreqYMax.Text);
+			tmin = checkText(textBoxFreqYMin.Text);
 			float ytop = (float)tmax;
 			float ybottom = (float)tmin;
 
@@ -130,15 +130,14 @@ namespace MelleVik
 			xmin = checkText(textBoxFreqXMin.Text);
 			xmax = checkText(textBoxFreqXMax.Text);
             // The X limits are scaled by EpXScale into the units compared with epKeikaTime and
-            // truncated to int, so any fraction of a scaled limit is dropped before lscale is
-            // computed.
+            // stored truncated to int; the trace below uses the unrounded scaled limits.
             epxMin = (int)(((float)this.EpXScale) * xmin);
             epxMax = (int)(((float)this.EpXScale) * xmax);
-			int epxmaxint = (int)epxMax;
-			int epxminint = (int)epxMin;
+			double epxMinD = ((float)this.EpXScale) * xmin;
+			double epxMaxD = ((float)this.EpXScale) * xmax;
             // lscale is pixels per time unit. With width 500 and scaled limits 0 and 10 it is 50,
             // so a sample at time 4 sits at x 200.
-            float lscale = (float)PixelWidth / (epxmaxint - epxminint);
+            float lscale = (float)(PixelWidth / (epxMaxD - epxMinD));
             //線を描く
             Gl.glColor3f((float)LineColor16.R / 255, (float)LineColor16.G / 255, (float)LineColor16.B / 255);
             // hyouziStep picks the drawing mode: -1 draws by sample-index pattern, and any other
@@ -163,11 +162,11 @@ namespace MelleVik
 							continue;
 						}
 					}
-					tmin = epxMin;
+					tmin = epxMinD;
 					tmax = f_reader.epKeikaTime[i0];
 					// Samples outside the scaled X window are skipped without resetting i1, so the
 					// line joins the last drawn point to the next one inside the window.
-					if( (tmax>=tmin) && (tmax<=epxmaxint)) {
+					if( (tmax>=tmin) && (tmax<=epxMaxD)) {
 						x = (float)((tmax - tmin) * lscale);					//2012-07-09 
 						y =
 							(float)(
@@ -202,9 +201,9 @@ namespace MelleVik
                                 continue;
                             }
                         }
-                        tmin = epxMin;
+                        tmin = epxMinD;
                         tmax = f_reader.epKeikaTime[i0];
-                        if ((tmax >= tmin) && (tmax <= epxmaxint))
+                        if ((tmax >= tmin) && (tmax <= epxMaxD))
                         {
                             x = (float)((tmax - tmin) * lscale);					//2012-07-09 
                             y =
@@ -244,9 +243,9 @@ namespace MelleVik
 						}
 					}
 					if(hd == phase) {										//2016.3.8
-						tmin = epxMin;
+						tmin = epxMinD;
 						tmax = f_reader.epKeikaTime[i0];
-						if( (tmax>=tmin) && (tmax<=epxmaxint)) {
+						if( (tmax>=tmin) && (tmax<=epxMaxD)) {
 							x = (float)((tmax - tmin) * lscale);				//2012-07-09 
 							y = (float)(
 								YWidthMargin + 0d - f_reader.EPAmpData[f_reader.selectch][i0] *
@@ -513,9 +512,8 @@ namespace MelleVik
 
 			freqxMin = (float)xmin;
 			freqxMax = (float)xmax;
-			// The X span is truncated to a whole number before dividing, so a span of 9.7 gives
-			// width/9 pixels per unit.
-			XRange = (float)(PixelWidth / (float)(int)(xmax - xmin));
+			// The X span is used unrounded, so a span of 9.7 gives width/9.7 pixels per unit.
+			XRange = (float)(PixelWidth / (float)(xmax - xmin));
 
 			//線を描く      
 			int SigNo = selectCh;
@@ -754,7 +752,7 @@ namespace MelleVik
 
 			isixMin = (float)xmin;
 			isixMax = (float)xmax;
-			XRange = (float)PixelWidth / (float)(int)(xmax - xmin);
+			XRange = (float)PixelWidth / (float)(xmax - xmin);
 
    			// The do-while runs only when the channel has at least one timestamp.
    			int i2 = 1;
