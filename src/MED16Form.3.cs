@@ -96,10 +96,10 @@ namespace MelleVik
             float num24 = (float) ((double) num13 * num12);
             isixMin = (float) num6;
             isixMax = (float) num8;
-            // Horizontal pixels per time unit. The range is truncated to an int before dividing,
-            // so a range of 10.7 uses 10. Example: width 500 and range 0 to 10 give 50, so a spike
+            // Horizontal pixels per time unit. The range is used without rounding, so a range of
+            // 10.7 uses 10.7. Example: width 500 and range 0 to 10 give 50, so a spike
             // at time 2 lands at x 100.
-            float num25 = (float) ((double) num / (int) (num8 - num6));
+            float num25 = (float) ((double) num / (num8 - num6));
             // num26 stays 1 until the first visible point, so that point gets a marker but no line
             // from the zero-initialised previous position.
             var num26 = (byte) 1;
@@ -160,12 +160,16 @@ namespace MelleVik
             // The scale picture is redrawn from scratch. Inside it, the plot area is inset by
             // YohakuYRaw horizontally and YohakuTRaw vertically on each side, and shifted by
             // yokoidouRaw and tateidouRaw.
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
             graphcs.Clear(Color.White);
             float num35 = checkText(textBoxFreqXMax.Text);
             float num36 = checkText(textBoxFreqXMin.Text);
+            if (blackPen != null) blackPen.Dispose();
             blackPen = new Pen(Color.Black);
+            if (font != null) font.Dispose();
             font = new Font(fonttitle, 9f);
+            if (drawFormat != null) drawFormat.Dispose();
             StringFormat stringFormat = new StringFormat();
             drawFormat = stringFormat;
             stringFormat.Alignment = StringAlignment.Center;
@@ -192,6 +196,7 @@ namespace MelleVik
                     drawFormat);
             }
 
+            font.Dispose();
             font = new Font(fontscale, 8f);
             float num38 = (float) (yokoidouRaw + (double) YohakuYRaw);
             float num39 = (float) (tateidouRaw + (double) YohakuTRaw);
@@ -347,7 +352,7 @@ namespace MelleVik
             double num26 = EpXScale * num25;
             epxMin = (float) num24;
             epxMax = (float) num26;
-            float num27 = (float) ((double) num / (int) (num26 - num24));
+            float num27 = (float) ((double) num / (num26 - num24));
             var num28 = hyouziStep;
             Module1.glColor3f(LineColor16.R / 255f, LineColor16.G / 255f, LineColor16.B / 255f);
             float num29;
@@ -487,12 +492,16 @@ namespace MelleVik
             GLAdapterEPch.EndRender();
             int num40 = pictureBoxFreq.Height;
             int num41 = pictureBoxFreq.Width;
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
             graphcs.Clear(Color.White);
             float num42 = checkText(textBoxFreqXMax.Text);
             float num43 = checkText(textBoxFreqXMin.Text);
+            if (blackPen != null) blackPen.Dispose();
             blackPen = new Pen(Color.Black);
+            if (font != null) font.Dispose();
             font = new Font(fonttitle, 9f);
+            if (drawFormat != null) drawFormat.Dispose();
             StringFormat stringFormat = new StringFormat();
             drawFormat = stringFormat;
             stringFormat.Alignment = StringAlignment.Center;
@@ -528,6 +537,7 @@ namespace MelleVik
 
             // The tick layout repeats the interval chart: six X ticks at fifths of the plot width
             // and five Y ticks at quarters of its height, each 6 pixels long.
+            font.Dispose();
             font = new Font(fontscale, 8f);
             float num45 = (float) (yokoidouRaw + (double) YohakuYRaw);
             float yohakuYRaw = YohakuYRaw;
