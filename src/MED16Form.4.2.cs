@@ -119,7 +119,7 @@ namespace MelleVik
                         panelFreq.Width = (int)((float)RawData_DodaiUp_width - MarginYRaw * 2);
 
                         //なんかピクチャーボックス
-                        scaleCanvasTime = new Bitmap(TimeLine_Dodai_width, RawData_DodaiUp_height);
+                        scaleCanvasTime = new Bitmap(TimeLine_Dodai_width, TimeLine_Dodai_height);
                         scaleCanvasFreq = new Bitmap(RawData_DodaiUp_width, RawData_DodaiUp_height);
                         scaleCanvas = new Bitmap(RawData_DodaiUp_width, RawData_DodaiUp_height);
 
