@@ -99,10 +99,9 @@ namespace MelleVik
                 float topY = (float)((double)yRate * (double)scaleYMax);
                 freqxMin = (float)p;
                 freqxMax = (float)fs;
-                // The span is cut to an int before dividing. For example, width 500 and window
-                // 0..10 gives 50 px per unit, but a span of 10.7 also divides by 10, so late
-                // points can fall past the right edge.
-                float xRate = (float)((double)wid / (int)(fs - p));
+                // Sets the number of pixels per unit of time. For example, width 500 and window
+                // 0..10 gives 50 px per unit, and a span of 10.7 gives about 46.7 px per unit.
+                float xRate = (float)((double)wid / (fs - p));
                 int channel = reader.selectch;
                 bool firstPoint = true;
                 int count = 0;
@@ -188,6 +187,7 @@ namespace MelleVik
                     var labelX = (float)(yokoidouRaw + ((float)width - marginLeft * 2.0) * 0.5 + marginLeft);
                     graphcs.DrawString("min", font, System.Drawing.Brushes.Black, labelX, labelY, drawFormat);
                 }
+                font.Dispose();
                 font = new System.Drawing.Font(fontscale, 8f);
                 marginLeft = YohakuYRaw;
                 // The plot rectangle starts at YohakuYRaw/YohakuTRaw plus the
@@ -255,6 +255,9 @@ namespace MelleVik
                     column++;
                 } while (column <= 5);
                 pictureBoxFreq.Image = scaleCanvasFreq;
+                graphcs.Dispose();
+                blackPen.Dispose();
+                font.Dispose();
                 GC.KeepAlive(this);
             }
         }
@@ -497,16 +500,16 @@ namespace MelleVik
         }
         /// <summary>
         /// Does the same as DrawSelectChWaku for the rate panel. It uses panelFreq and
-        /// GLAdapterFreqch, and also shows scaleCanvas, this time in pictureBoxFreq.
+        /// GLAdapterFreqch, and clears scaleCanvasFreq and shows it in pictureBoxFreq.
         /// </summary>
         private void DrawSelectFreqChWaku()
         {
             unsafe
             {
-                graphcs = System.Drawing.Graphics.FromImage(scaleCanvas);
+                graphcs = System.Drawing.Graphics.FromImage(scaleCanvasFreq);
                 var white2 = System.Drawing.Color.White;
                 graphcs.Clear(white2);
-                pictureBoxFreq.Image = scaleCanvas;
+                pictureBoxFreq.Image = scaleCanvasFreq;
                 if (ReplayMode != 0)
                 {
                     int channel = int.Parse(SelectOneCh);
