@@ -128,14 +128,17 @@ namespace MelleVik {
             this.GLAdapterSelectch.EndRender();
             // The scale canvas is cleared and fully redrawn on each call. The OpenGL panel holds
             // only the trace, and this image holds the axes and labels.
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(this.scaleCanvas);
       graphcs.Clear(Color.White);
       var num15 = this.checkText(this.textBoxRawXMax.Text);
       var num16 = this.checkText(this.textBoxRawXMin.Text);
       this.RawUpXaxis = ((float)((double)num15 - (double)num16)).ToString("F6");
+            if (blackPen != null) blackPen.Dispose();
             blackPen = new Pen(Color.Black);
             var font1 = new Font(this.fonttitle, 9f);
       var stringFormat1 = new StringFormat();
+            if (drawFormat != null) drawFormat.Dispose();
             drawFormat = stringFormat1;
             stringFormat1.Alignment = StringAlignment.Center;
       var num21 = this.YohakuTRaw;
@@ -190,6 +193,8 @@ namespace MelleVik {
         this.drawFormat.LineAlignment = StringAlignment.Near;
                 this.graphcs.DrawString(((float)((double)index * num32 + (double)num16)).ToString(), font2, Brushes.Black, (float)((double)index * num28 / 5.0 + (double)num25), num34, this.drawFormat);
       }
+      font1.Dispose();
+      font2.Dispose();
       this.pictureBoxRawData.Image = scaleCanvas;
             // Keeps the form reachable until drawing into its handle and device context has
             // finished.
@@ -348,14 +353,17 @@ namespace MelleVik {
 
             this.GLAdapterSelectch.EndRender();
 
+            if (this.graphcs != null) this.graphcs.Dispose();
             this.graphcs = Graphics.FromImage(this.scaleCanvas);
             this.graphcs.Clear(Color.White);
       var num19 = this.checkText(this.textBoxRawXMax.Text);
       var num20 = this.checkText(this.textBoxRawXMin.Text);
       this.RawUpXaxis = ((float)((double)num19 - (double)num20)).ToString("F6");
+            if (this.blackPen != null) this.blackPen.Dispose();
             this.blackPen = new Pen(Color.Black);
             var font1 = new Font(this.fonttitle, 9f);
       var stringFormat1 = new StringFormat();
+            if (this.drawFormat != null) this.drawFormat.Dispose();
             this.drawFormat = stringFormat1;
             stringFormat1.Alignment = StringAlignment.Center;
       var num24 = this.YohakuTRaw;
@@ -404,6 +412,8 @@ namespace MelleVik {
         this.drawFormat.LineAlignment = StringAlignment.Near;
                 this.graphcs.DrawString(((float)((double)index * num35 + (double)num20)).ToString(), font2, Brushes.Black, (float)((double)index * num31 / 5.0 + (double)num28), num37, this.drawFormat);
       }
+      font1.Dispose();
+      font2.Dispose();
       this.pictureBoxRawData.Image = this.scaleCanvas;
             GC.KeepAlive(this);
     }
