@@ -415,8 +415,11 @@ namespace MelleVik
 
             //読み込みファイル選択ダイアログ
             openFileDialog1.Filter = "endat (*.endat)|*.endat";
-            // The dialog result is not checked. Whether to load is decided from FileName alone.
-            openFileDialog1.ShowDialog();
+            // A cancelled dialog leaves the current file as it is; otherwise whether to load is decided from FileName.
+            if (openFileDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             //あたらしいファイル選択
             string newfile = openFileDialog1.FileName;
@@ -429,8 +432,8 @@ namespace MelleVik
             //新たにファイルを開くとき
             if (readerActive != 0)
             {
-                // The previous reader is closed before the file name is checked. Cancelling the
-                // dialog still closes the open file, and readerActive then becomes 0.
+                // The previous reader is closed before the file name is checked. A cancelled
+                // dialog returns before this point.
                 reader.Close();
             }
 
@@ -690,9 +693,9 @@ namespace MelleVik
 
                         //次の作業をやる前に、反転しているかどうかを確認するために、パネル横をPXと見立て、波形の最大・最小のうち大きい方をUVに見立てて比率を割り出す
                         //最小値。初期値はテキストボックスに（起動時数値が代入される）
-                        var ymin = (float)double.Parse(textBoxRawYMin.Text);
+                        var ymin = (float)checkText(textBoxRawYMin.Text);
                         //最大値
-                        var ymax = (float)double.Parse(textBoxRawYMax.Text);
+                        var ymax = (float)checkText(textBoxRawYMax.Text);
 
                         //最大値－最小値
                         pnl = (double)ymax - ymin;
@@ -889,7 +892,7 @@ namespace MelleVik
 
                                 //２０分の１秒が1パスになる　pixsel/pass
                                 //追加　　指定したオフセット
-                                var phgan = (float)(((double)lineMainPosplus * Xscl + (X - 0.0)) / (Xscl * 20.0));
+                                var phgan = (float)(((double)Xsclfloat * Xscl + (X - 0.0)) / (Xscl * 20.0));
 
                                 // Only the cursor nearer to the mouse moves. On a tie, cursor 2
                                 // moves.
@@ -916,8 +919,8 @@ namespace MelleVik
                                 // Each stored value is turned back into a pixel as (value·20 −
                                 // start)·Xscl. The set methods then recompute and re-store it,
                                 // clamped to the panel width.
-                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[reader.selectch]*20) - lineMainPosplus) * Xscl) + (0))), reader.selectch, aho);
-                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[reader.selectch]*20) - lineMainPosplus) * Xscl) + (0))), reader.selectch, aho);
+                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[reader.selectch]*20) - Xsclfloat) * Xscl) + (0))), reader.selectch, aho);
+                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[reader.selectch]*20) - Xsclfloat) * Xscl) + (0))), reader.selectch, aho);
 
                                 break;
                         }
@@ -1015,6 +1018,11 @@ namespace MelleVik
 
                         // The same scaleCanvas is redrawn and assigned again on every move.
                         pictureBoxRawData.Image = scaleCanvas;
+                        titleFont.Dispose();
+                        scaleFont.Dispose();
+                        drawFormat.Dispose();
+                        blackPen.Dispose();
+                        graphcs.Dispose();
 
                     }
                     else//リアルタイム描画時
@@ -1031,9 +1039,9 @@ namespace MelleVik
 
                         //次の作業をやる前に、反転しているかどうかを確認するために、パネル横をPXと見立て、波形の最大・最小のうち大きい方をUVに見立てて比率を割り出す
                         //最小値。初期値はテキストボックスに（起動時数値が代入される）
-                        var ymin = (float)double.Parse(textBoxRawYMin.Text);
+                        var ymin = (float)checkText(textBoxRawYMin.Text);
                         //最大値
-                        var ymax = (float)double.Parse(textBoxRawYMax.Text);
+                        var ymax = (float)checkText(textBoxRawYMax.Text);
 
                         //最大値－最小値
                         pnl = (double)ymax - ymin;
@@ -1241,7 +1249,7 @@ namespace MelleVik
                             case 1: //ep
 
                                 //２０分の１秒が1パスになる　pixsel/pass
-                                var phgan = (float)(((double)lineMainPosplus * Xscl + (X - 0.0)) / (Xscl * 20.0));
+                                var phgan = (float)(((double)Xsclfloat * Xscl + (X - 0.0)) / (Xscl * 20.0));
 
                                 if ((Math.Abs(
                                 ((float)phgan) - EPThreshAry1[selectCh]) < Math.Abs(
@@ -1261,8 +1269,8 @@ namespace MelleVik
                                 {
                                     EPThreshAry2[selectCh] = EPThreshAry1[selectCh];
                                 }
-                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[selectCh] * 20) - lineMainPosplus) * Xscl) + (0))), selectCh, aho);
-                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[selectCh] * 20) - lineMainPosplus) * Xscl) + (0))), selectCh, aho);
+                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[selectCh] * 20) - Xsclfloat) * Xscl) + (0))), selectCh, aho);
+                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[selectCh] * 20) - Xsclfloat) * Xscl) + (0))), selectCh, aho);
 
 
                                 break;

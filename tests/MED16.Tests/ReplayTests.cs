@@ -31,14 +31,19 @@ namespace MED16.Tests
             form.Dispose();
         }
 
-        /// <summary>Replay, then Open with the file (by default the recorded one) chosen in the dialog.</summary>
-        private void Open(string path = null)
+        /// <summary>Replay, then Open with the recorded file chosen in the dialog, or the dialog cancelled.</summary>
+        private void Open(bool choose = true)
         {
             if (form.Get<byte>("ReplayMode") == 0) form.Get<Button>("toolStripButtonSwitch").PerformClick();
-            form.Get<OpenFileDialog>("openFileDialog1").FileName = path ?? recorded.Path;
+            form.Get<OpenFileDialog>("openFileDialog1").FileName = recorded.Path;
             using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                user.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Single(f => f.Modal).Close();
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Modal);
+                    if (choose) dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    else dialog.Close();
+                };
                 user.Start();
                 form.Get<Button>("buttonFileOpen").PerformClick();
             }
@@ -144,7 +149,7 @@ namespace MED16.Tests
         [Fact]
         public void OpenWithNoFileChosenLeavesReplayOff()
         {
-            Open("openFileDialog1");
+            Open(choose: false);
             Play();
             Assert.Equal(0, form.Get<byte>("readerActive"));
             Assert.Equal("", form.Get<TextBox>("textBoxFileName").Text);
