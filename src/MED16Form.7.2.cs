@@ -887,12 +887,15 @@ namespace MelleVik
         {
             openFileDialog1.Filter = "endat (*.endat)|*.endat";
 
-            openFileDialog1.ShowDialog();
+            if (openFileDialog1.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
 
             string str = openFileDialog1.FileName;
             string[] strAry = str.Split('\\');
 
-            // Any reader that is already open is closed before the dialog result is checked.
+            // Any reader that is already open is closed before the chosen file is opened.
             if (readerActive != 0)
             {
                 reader.Close();
