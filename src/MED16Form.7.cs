@@ -114,7 +114,7 @@ namespace MelleVik
 		/// Runs after the form has closed. finishMethod always runs; the settings are saved only
 		/// for the "Custom" preset and only if the user confirms. Everything is inside one try, so
 		/// the first exception (config file or CSV write) skips every later step, and the exception
-		/// is only written to the console.
+		/// is written to the console and shown to the user.
 		/// </summary>
 		private void MED16Form_FormClosed(object sender, FormClosedEventArgs e)
 		{
@@ -526,6 +526,7 @@ namespace MelleVik
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex);
+				new ShowAlertForm("An error occurred while closing; settings may not have been saved: " + ex.Message).ShowDialog();
 			}
 
 			// Not reached when the user declines to save, because that branch returns early from
