@@ -29,8 +29,8 @@ namespace MelleVik
                         int temHeight = panelRawDataUp.Height, temWidth = panelRawDataUp.Width;
                         double rawYmaxvalue, rawYminvalue, co_yRAW, co_alt, offstTime;
                         float timeScale, touch;
-                        rawYminvalue = (float)double.Parse(textBoxRawYMin.Text);
-                        rawYmaxvalue = (float)double.Parse(textBoxRawYMax.Text);
+                        rawYminvalue = (float)checkText(textBoxRawYMin.Text);
+                        rawYmaxvalue = (float)checkText(textBoxRawYMax.Text);
                         // Pixels per axis unit. For example, a 300 px panel with a range from -100
                         // to 100 gives 1.5.
                         co_yRAW = (float)(temHeight / (rawYmaxvalue - rawYminvalue));
@@ -242,6 +242,11 @@ namespace MelleVik
                                                     (float)(n * (myXTick1 / 5) + myXStart),
                                                     myYMin + myYTick1 + 7, drawFormat);
                         }
+                        font.Dispose();
+                        font2.Dispose();
+                        drawFormat.Dispose();
+                        blackPen.Dispose();
+                        graphcs.Dispose();
                         pictureBoxRawData.Image = scaleCanvas;
                     }
                     else
