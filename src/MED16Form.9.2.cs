@@ -27,7 +27,8 @@ namespace MelleVik
 
                 if (comboBoxEasySettings.Text.Equals("Custom"))
                 {
-                    ShowAlertForm2 alertForm = new ShowAlertForm2("Would you like to save the current settings?");
+                    using (ShowAlertForm2 alertForm = new ShowAlertForm2("Would you like to save the current settings?"))
+                    {
                     alertForm.ShowDialog();
 
                     // the current settings are saved
@@ -353,6 +354,7 @@ namespace MelleVik
 
                         saveStimMF1(StepMPP, "StepM S1 Stim.csv");
                         saveStimMF2(StepMPP, "StepM S2 Stim.csv");
+                    }
                     }
                 }
 
