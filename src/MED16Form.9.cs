@@ -158,9 +158,9 @@ public partial class MED16Form : Form
 				float num25 = (float)(num6 + 0.0 - (double)acquisition.EPAmpData[selectCh][j] * (double)num5 / (double)acquisition.shortRate * (double)EpYScale);
 				if ((double)(float)(-Rf + xMP) <= (double)num24 && (double)(float)(Rf + xMP) >= (double)num24 && (double)(float)(-Rf + yMP) <= (double)num25 && (double)(float)(Rf + yMP) >= (double)num25)
 				{
-					// This branch reports time divided by 1000 and rounded to one decimal, whereas
-					// the all-steps branch divides by EpXScale and rounds to two decimals.
-					float num26 = (float)Math.Round((double)(float)((double)acquisition.epKeikaTime[j] / 1000.0), 1);
+					// This branch reports time divided by EpXScale and rounded to two decimals, as
+					// the all-steps branch does.
+					float num26 = (float)Math.Round((double)(float)(acquisition.epKeikaTime[j] / EpXScale), 2);
 					array[0] = num26;
 					array[1] = (float)(acquisition.EPAmpData[selectCh][j] / acquisition.shortRate * EpYScale);
 					if (CheckStep1Enable.Checked && CheckStep2Enable.Checked)
@@ -378,7 +378,7 @@ public partial class MED16Form : Form
 		nint wND = panelFreqDodai.Handle.ToInt32();
 		nint num = Module1.GetDC(wND);
 		Bitmap bitmap = new Bitmap(panelFreqDodai.Width, panelFreqDodai.Height);
-		Graphics graphics = Graphics.FromImage(bitmap);
+		using Graphics graphics = Graphics.FromImage(bitmap);
 		nint num2 = graphics.GetHdc();
 		Module1.BitBlt(num2, 0, 0, panelFreqDodai.Width, panelFreqDodai.Height, num, 0, 0, 13369376);
 		graphics.ReleaseHdc(new IntPtr(num2));
@@ -395,7 +395,7 @@ public partial class MED16Form : Form
 		nint wND = panelRawDataUpDodai.Handle.ToInt32();
 		nint num = Module1.GetDC(wND);
 		Bitmap bitmap = new Bitmap(panelRawDataUpDodai.Width, panelRawDataUpDodai.Height);
-		Graphics graphics = Graphics.FromImage(bitmap);
+		using Graphics graphics = Graphics.FromImage(bitmap);
 		nint num2 = graphics.GetHdc();
 		Module1.BitBlt(num2, 0, 0, panelRawDataUpDodai.Width, panelRawDataUpDodai.Height, num, 0, 0, 13369376);
 		graphics.ReleaseHdc(new IntPtr(num2));
@@ -412,7 +412,7 @@ public partial class MED16Form : Form
 		nint wND = panelRawDataDodai.Handle.ToInt32();
 		nint num = Module1.GetDC(wND);
 		Bitmap bitmap = new Bitmap(panelRawDataDodai.Width, panelRawDataDodai.Height);
-		Graphics graphics = Graphics.FromImage(bitmap);
+		using Graphics graphics = Graphics.FromImage(bitmap);
 		nint num2 = graphics.GetHdc();
 		Module1.BitBlt(num2, 0, 0, panelRawDataDodai.Width, panelRawDataDodai.Height, num, 0, 0, 13369376);
 		graphics.ReleaseHdc(new IntPtr(num2));
