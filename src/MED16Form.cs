@@ -700,6 +700,7 @@ namespace MelleVik
                 string result = fbd.SelectedPath;
                 textBoxExportDire.Text = result;
             }
+            fbd.Dispose();
             GC.KeepAlive(this);
         }
 
