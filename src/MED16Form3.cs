@@ -153,6 +153,7 @@ namespace MelleVik
             // 軸を書く
             int canvasHeight = pictureBoxFreq.Height;
             int canvasWidth = pictureBoxFreq.Width;
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
             graphcs.Clear(Color.White);
             float ep_x_max = this.checkText(textBoxFreqXMax.Text);
@@ -494,6 +495,7 @@ namespace MelleVik
             // 軸を書く
             canvasHeight = pictureBoxFreq.Height;
             canvasWidth = pictureBoxFreq.Width;
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
             graphcs.Clear(Color.White);
             ep_x_max = this.checkText(textBoxFreqXMax.Text);
@@ -716,6 +718,7 @@ namespace MelleVik
             // 軸を書く
             canvasHeight = pictureBoxFreq.Height;
             canvasWidth = pictureBoxFreq.Width;
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
             graphcs.Clear(Color.White);
             float ep_x_max = this.checkText(textBoxFreqXMax.Text);
