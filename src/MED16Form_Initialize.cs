@@ -826,8 +826,8 @@ namespace MelleVik
             Step1PP.autoincrementS2 = textBoxAutoIncrement.Text;
             Step2PP.autoincrementS1 = textBoxAutoIncrement2.Text;
             Step2PP.autoincrementS2 = textBoxAutoIncrement2.Text;
-            StepMPP.autoincrementS1 = textBoxAutoIncrement2.Text;
-            StepMPP.autoincrementS2 = textBoxAutoIncrement2.Text;
+            StepMPP.autoincrementS1 = textBoxAutoIncrementM.Text;
+            StepMPP.autoincrementS2 = textBoxAutoIncrementM.Text;
             
             // The three collected colours are built only now, once every channel key has been
             // seen. This means a key's position in the configuration cannot produce a half-updated
