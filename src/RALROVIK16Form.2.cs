@@ -127,7 +127,7 @@ namespace MelleVik
         /// into the memory of the preset being left, which EasySettingPreName names. Then the
         /// controls are overwritten with the chosen preset. The save must come first because it
         /// reads the live controls that the load replaces. Any exception is written to the console
-        /// and swallowed, so a failure partway through can leave the controls partly updated.
+        /// and shown to the user, since a failure partway through can leave the controls partly updated.
         /// </summary>
         private void comboBoxEasySettings_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -407,7 +407,7 @@ namespace MelleVik
                 }
 
             }
-            catch (Exception ex) { Console.WriteLine(ex); }
+            catch (Exception ex) { Console.WriteLine(ex); MessageBox.Show(this, ex.Message, comboBoxEasySettings.Text, MessageBoxButtons.OK, MessageBoxIcon.Error); }
             // Runs after the try block, so it is reached whether or not an exception was caught.
             GC.KeepAlive(this);
         }
