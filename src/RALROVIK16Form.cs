@@ -139,6 +139,7 @@ namespace MelleVik
             // reverses.
             PlayTyuu = 1;
             StopTyuu = 0;
+            PauseTyuu = 0;
 
             //刺激時間直接指定
             comboBoxInHours.Enabled = false;
