@@ -45,10 +45,10 @@ namespace MelleVik
             epyMin = YMin;
             epyMax = YMax;
 
-            // double.Parse throws on text it cannot parse, while the earlier reads use checkText.
+            // These reads use checkText, like the earlier reads.
             // When fYMax equals fYMin, yScale becomes infinite.
-            float fYMin = (float)double.Parse(this.textBoxFreqYMin.Text);
-            float fYMax = (float)double.Parse(this.textBoxFreqYMax.Text);
+            float fYMin = (float)checkText(this.textBoxFreqYMin.Text);
+            float fYMax = (float)checkText(this.textBoxFreqYMax.Text);
 
             //Y方向の表示倍率を取得
             double yScale = PixelHeight / (fYMax - fYMin);
@@ -300,6 +300,7 @@ namespace MelleVik
             int graphCanvasHeight = this.pictureBoxFreq.Height;
             int graphCanvasWidth = this.pictureBoxFreq.Width;
 
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
 
             Color opaque = Color.White;
@@ -309,6 +310,9 @@ namespace MelleVik
             float scaleXMin = checkText(this.textBoxFreqXMin.Text);
 
             Color c = Color.Black;
+            if (blackPen != null) blackPen.Dispose();
+            if (font != null) font.Dispose();
+            if (drawFormat != null) drawFormat.Dispose();
             blackPen = new Pen(c);
             font = new Font(fonttitle, 9);
             drawFormat = new StringFormat();
@@ -350,6 +354,7 @@ namespace MelleVik
             // 目盛線
             //******************************
 
+            font.Dispose();
             font = new Font(fontscale, 8);
 
             float keiSH = MarginYRaw;
@@ -540,9 +545,9 @@ namespace MelleVik
             yMaxScale = (float)(yScale * fYMax);
             freqxMin = xMin;
             freqxMax = xMax;
-            // The X span is truncated to int before the division. Spans below 1 give a division by
-            // zero and an infinite Xmul, and fractional spans are rounded down.
-            Xmul = (float)(PixelWidth / (float)(int)(xMax - xMin));
+            // The X span is used as is, so fractional spans scale exactly. Equal limits give an
+            // infinite Xmul.
+            Xmul = (float)(PixelWidth / (float)(xMax - xMin));
 
             encgnum = this.selectCh;
 
@@ -598,6 +603,7 @@ namespace MelleVik
             int graphCanvasHeight = this.pictureBoxFreq.Height;
             int graphCanvasWidth = this.pictureBoxFreq.Width;
 
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
 
             Color opaque = Color.White;
@@ -607,6 +613,9 @@ namespace MelleVik
             float isiyMin = checkText(this.textBoxFreqXMin.Text);
 
             Color c = Color.Black;
+            if (blackPen != null) blackPen.Dispose();
+            if (font != null) font.Dispose();
+            if (drawFormat != null) drawFormat.Dispose();
             blackPen = new Pen(c);
             font = new Font(fonttitle, 9);
             drawFormat = new StringFormat();
@@ -639,6 +648,7 @@ namespace MelleVik
             // 目盛線
             //******************************
 
+            font.Dispose();
             font = new Font(fontscale, 8);
 
             float keiSH1 = MarginYRaw;
@@ -824,7 +834,7 @@ namespace MelleVik
             yMaxScale = (float)(yScale * fYMax);
             isixMin = (float)xMin;
             isixMax = (float)xMax;
-            Xmul = (float)(PixelWidth / (float)(int)(xMax - xMin));
+            Xmul = (float)(PixelWidth / (float)(xMax - xMin));
 
             //描画開始の合図用
             byte bfirst = 1;
@@ -897,6 +907,7 @@ namespace MelleVik
             int graphCanvasHeight = this.pictureBoxFreq.Height;
             int graphCanvasWidth = this.pictureBoxFreq.Width;
 
+            if (graphcs != null) graphcs.Dispose();
             graphcs = Graphics.FromImage(scaleCanvasFreq);
 
             Color opaque = Color.White;
@@ -906,6 +917,9 @@ namespace MelleVik
             float scaleXMin = (float)checkText(this.textBoxFreqXMin.Text);
 
             Color c = Color.Black;
+            if (blackPen != null) blackPen.Dispose();
+            if (font != null) font.Dispose();
+            if (drawFormat != null) drawFormat.Dispose();
             blackPen = new Pen(c);
             font = new Font(fonttitle, 9);
             drawFormat = new StringFormat();
@@ -937,6 +951,7 @@ namespace MelleVik
             // 目盛線
             //******************************
 
+            font.Dispose();
             font = new Font(fontscale, 8);
 
             float keiSH1 = MarginYRaw;
