@@ -566,10 +566,8 @@ namespace MelleVik
 			double num9 = (float)EpXScale * num8;
 			freqxMin = (float)num7;
 			freqxMax = (float)num9;
-			// Pixels per x unit, with the span truncated to an integer first: width 500 over
-			// 0..1000 gives 0.5, so time 400 sits at x 200. A span under 1 truncates to 0, the
-			// scale becomes infinite and no point can fall inside the box.
-			float num10 = (float)((double)width / (double)(float)(int)(num9 - num7));
+			// Pixels per x unit: width 500 over 0..1000 gives 0.5, so time 400 sits at x 200.
+			float num10 = (float)((double)width / (double)(float)(num9 - num7));
 			FileReader fileReader = reader;
 			int selectch = fileReader.selectch;
 			int spikeIndex = (int)fileReader.spikeIndex;
@@ -614,8 +612,9 @@ namespace MelleVik
 			double num8 = (float)EpXScale * num7;
 			double num9 = checkText(textBoxFreqXMax.Text);
 			double num10 = (float)EpXScale * num9;
+			freqxMin = (float)num8;
 			freqxMax = (float)num10;
-			float num11 = (float)((double)num / (double)(float)(int)(num10 - num8));
+			float num11 = (float)((double)num / (double)(float)(num10 - num8));
 			int num12 = selectCh;
 			AcquisitionNI acquisitionNI = acquisition;
 			int spikeIndex = (int)acquisitionNI.spikeIndex;
@@ -786,7 +785,7 @@ namespace MelleVik
 			double num10 = (float)num7 * num9;
 			epxMin = (float)num8;
 			epxMax = (float)num10;
-			float num11 = (float)((double)width / (double)(float)(int)(num10 - num8));
+			float num11 = (float)((double)width / (double)(float)(num10 - num8));
 			if (hyouziStep == -1)
 			{
 				FileReader fileReader = reader;

@@ -39,9 +39,8 @@ public partial class MED16Form : Form
 		double num10 = (float)EpXScale * num9;
 		epxMin = (float)num8;
 		epxMax = (float)num10;
-		// Pixels per time unit; the range is truncated to an integer first. For example, width 500
-		// over 0..1000 gives 0.5 px per unit.
-		float num11 = (float)((double)num / (double)(float)(int)(num10 - num8));
+		// Pixels per time unit. For example, width 500 over 0..1000 gives 0.5 px per unit.
+		float num11 = (float)((double)num / (double)(float)(num10 - num8));
 		// When hyouziStep is −1, all steps are shown; any other value limits the search to one
 		// step number.
 		if (hyouziStep == -1)
