@@ -765,34 +765,34 @@ namespace MelleVik
 
                         //とりだしスタートタイムはブロックオフセットタイムを使い、変数にとる
                         //オフセットのピクセルを上の変数から引くことで、始点が完了する
-                        var tiru = reader.blockOffsetTime / 1000;
-                        // aho is the time origin of the data: the current time minus 10, clamped
+                        var currentTime = reader.blockOffsetTime / 1000;
+                        // offsetTime is the time origin of the data: the current time minus 10, clamped
                         // at 0, plus 0.5 once the current time reaches 10. It is subtracted from
                         // XMin so that seconds become array indices.
-                        var aho = (float)(tiru - 10);
-                        if (0 > aho)
+                        var offsetTime = (float)(currentTime - 10);
+                        if (0 > offsetTime)
                         {
-                            aho = 0;
+                            offsetTime = 0;
                         }
-                        else if (tiru >= 10)
+                        else if (currentTime >= 10)
                         {
-                            aho += (float)0.5;
+                            offsetTime += (float)0.5;
                         }
 
 
 
                         //クリックした場所の
-                        lineMainPosplus = (int)((checkText(textBoxRawXMin.Text) - aho ) * 20000);//クリックした場所 = 現在のオフセットマイナス最小値
+                        lineMainPosplus = (int)((checkText(textBoxRawXMin.Text) - offsetTime ) * 20000);//クリックした場所 = 現在のオフセットマイナス最小値
 
-                        // The window spans (XMin − aho)·20000 up to that plus (XMax − XMin)·20000.
-                        // Example: time 15 gives aho 5.5, and XMin 14.5 with XMax 15.5 gives
+                        // The window spans (XMin − offsetTime)·20000 up to that plus (XMax − XMin)·20000.
+                        // Example: time 15 gives offsetTime 5.5, and XMin 14.5 with XMax 15.5 gives
                         // indices 180000 to 200000. Xscl is then the panel width divided by 20000.
-                        double challenge = checkText(textBoxRawXMax.Text);
+                        double rawXMax = checkText(textBoxRawXMax.Text);
 
                         //クリックした場所の－最小値
-                        float Xsclfloat = lineMainPosplus;
+                        float windowStart = lineMainPosplus;
 
-                        lengthLimit = (int)((challenge - checkText(textBoxRawXMin.Text)) * 20000 + Xsclfloat);//幅１０ｍｓ＋とりだしスタート時刻
+                        lengthLimit = (int)((rawXMax - checkText(textBoxRawXMin.Text)) * 20000 + windowStart);//幅１０ｍｓ＋とりだしスタート時刻
                                                                                                                           //ａ１は余白分座標計算
 
                         //横÷（最大値－最小値）秒間に何pixselならぶか
@@ -801,10 +801,10 @@ namespace MelleVik
                         // When the start index is at or below 0, drawing begins at x = −start·Xscl
                         // and the index is reset to 0. For example, start −2000 with Xscl 0.05
                         // leaves 100 px empty on the left.
-                        if ((int)Xsclfloat <= 0)//もし左側が 起動時横座標－最小値より小さいなら
-                        {//-Xsclfloat*（比率）
+                        if ((int)windowStart <= 0)//もし左側が 起動時横座標－最小値より小さいなら
+                        {//-windowStart*（比率）
 
-                            polinekX = (float)((0 - ((float)Xsclfloat) * Xscl) + (0));
+                            polinekX = (float)((0 - ((float)windowStart) * Xscl) + (0));
 
                             lineMainPosplus = 0;
 
@@ -892,7 +892,7 @@ namespace MelleVik
 
                                 //２０分の１秒が1パスになる　pixsel/pass
                                 //追加　　指定したオフセット
-                                var phgan = (float)(((double)Xsclfloat * Xscl + (X - 0.0)) / (Xscl * 20.0));
+                                var phgan = (float)(((double)windowStart * Xscl + (X - 0.0)) / (Xscl * 20.0));
 
                                 // Only the cursor nearer to the mouse moves. On a tie, cursor 2
                                 // moves.
@@ -919,8 +919,8 @@ namespace MelleVik
                                 // Each stored value is turned back into a pixel as (value·20 −
                                 // start)·Xscl. The set methods then recompute and re-store it,
                                 // clamped to the panel width.
-                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[reader.selectch]*20) - Xsclfloat) * Xscl) + (0))), reader.selectch, aho);
-                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[reader.selectch]*20) - Xsclfloat) * Xscl) + (0))), reader.selectch, aho);
+                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[reader.selectch]*20) - windowStart) * Xscl) + (0))), reader.selectch, offsetTime);
+                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[reader.selectch]*20) - windowStart) * Xscl) + (0))), reader.selectch, offsetTime);
 
                                 break;
                         }
@@ -1102,33 +1102,33 @@ namespace MelleVik
 
 
                         //現在のオフセットタイム
-                        var aho = (float)(timer.getTime() - 10);
+                        var offsetTime = (float)(timer.getTime() - 10);
                         // The live origin is timer.getTime() − 10, clamped at 0, with no 0.5
                         // shift.
-                        if (0 > aho)
+                        if (0 > offsetTime)
                         {
-                            aho = 0;
+                            offsetTime = 0;
                         }
 
 
                         //クリックした場所の
-                        lineMainPosplus = (int)((checkText(textBoxRawXMin.Text) - aho) * 20000);//クリックした場所 = 現在のオフセットマイナス最小値
+                        lineMainPosplus = (int)((checkText(textBoxRawXMin.Text) - offsetTime) * 20000);//クリックした場所 = 現在のオフセットマイナス最小値
 
-                        double challenge = checkText(textBoxRawXMax.Text);
+                        double rawXMax = checkText(textBoxRawXMax.Text);
 
                         //クリックした場所の－最小値
-                        float Xsclfloat = lineMainPosplus;
+                        float windowStart = lineMainPosplus;
 
-                        lengthLimit = (int)((challenge - checkText(textBoxRawXMin.Text)) * 20000 + Xsclfloat);//幅１０ｍｓ＋とりだしスタート時刻
+                        lengthLimit = (int)((rawXMax - checkText(textBoxRawXMin.Text)) * 20000 + windowStart);//幅１０ｍｓ＋とりだしスタート時刻
                                                                                                                           //ａ１は余白分座標計算
 
                         //横÷（最大値－最小値）秒間に何pixselならぶか
                         var Xscl = (float)(poxh / (float)(lengthLimit - lineMainPosplus));
 
-                        if ((int)Xsclfloat <= 0)//もし左側が 起動時横座標－最小値より小さいなら
-                        {//-Xsclfloat*（比率）
+                        if ((int)windowStart <= 0)//もし左側が 起動時横座標－最小値より小さいなら
+                        {//-windowStart*（比率）
 
-                            polinekX = (float)((0 - ((float)Xsclfloat) * Xscl) + (0));
+                            polinekX = (float)((0 - ((float)windowStart) * Xscl) + (0));
 
                             lineMainPosplus = 0;
 
@@ -1249,7 +1249,7 @@ namespace MelleVik
                             case 1: //ep
 
                                 //２０分の１秒が1パスになる　pixsel/pass
-                                var phgan = (float)(((double)Xsclfloat * Xscl + (X - 0.0)) / (Xscl * 20.0));
+                                var phgan = (float)(((double)windowStart * Xscl + (X - 0.0)) / (Xscl * 20.0));
 
                                 if ((Math.Abs(
                                 ((float)phgan) - EPThreshAry1[selectCh]) < Math.Abs(
@@ -1269,8 +1269,8 @@ namespace MelleVik
                                 {
                                     EPThreshAry2[selectCh] = EPThreshAry1[selectCh];
                                 }
-                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[selectCh] * 20) - Xsclfloat) * Xscl) + (0))), selectCh, aho);
-                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[selectCh] * 20) - Xsclfloat) * Xscl) + (0))), selectCh, aho);
+                                setEp1ThreshKiteitiDraw((float)(((((EPThreshAry1[selectCh] * 20) - windowStart) * Xscl) + (0))), selectCh, offsetTime);
+                                setEp2ThreshKiteitiDraw((float)(((((EPThreshAry2[selectCh] * 20) - windowStart) * Xscl) + (0))), selectCh, offsetTime);
 
 
                                 break;
@@ -1317,7 +1317,7 @@ namespace MelleVik
             checkText(textBoxRawYMin.Text);
             checkText(textBoxRawYMax.Text);
             var vlineMainPosplus = checkText(textBoxRawXMin.Text);
-            var Vchallenge = checkText(textBoxRawXMax.Text);
+            var vRawXMax = checkText(textBoxRawXMax.Text);
 
             //ｘと最小値と最大値の関係で、ｘ座標に存在する開始地点の数分だけｘは右に寄っていく
             vertical_current_lineMainPosplus = (int)((vlineMainPosplus - offsettime) * 20000.0);//クリックした場所 = 現在のオフセットマイナス最小値
@@ -1327,8 +1327,8 @@ namespace MelleVik
             Xmin = (int)vertical_current_lineMainPosplus;
 
 
-            var vXsclfloat = vertical_current_lineMainPosplus;
-            lengthLimit = (int)((Vchallenge - checkText(textBoxRawXMin.Text)) * 20000.0 + vXsclfloat);//幅１０ｍｓ＋とりだしスタート時刻
+            var vWindowStart = vertical_current_lineMainPosplus;
+            lengthLimit = (int)((vRawXMax - checkText(textBoxRawXMin.Text)) * 20000.0 + vWindowStart);//幅１０ｍｓ＋とりだしスタート時刻
 
 
             // A zero-width window stores 0. Xscl then stays 0, so the line is drawn at x 0.
@@ -1393,15 +1393,15 @@ namespace MelleVik
             checkText(textBoxRawYMin.Text);
             checkText(textBoxRawYMax.Text);
             var vlineMainPosplus = checkText(textBoxRawXMin.Text);
-            var Vchallenge = checkText(textBoxRawXMax.Text);
+            var vRawXMax = checkText(textBoxRawXMax.Text);
 
             vertical_current_lineMainPosplus = (int)((vlineMainPosplus - offsettime) * 20000.0);//クリックした場所 = 現在のオフセットマイナス最小値
 
             Xmin = (int)vertical_current_lineMainPosplus;
 
 
-            var vXsclfloat = vertical_current_lineMainPosplus;
-            lengthLimit = (int)((Vchallenge - checkText(textBoxRawXMin.Text)) * 20000.0 + vXsclfloat);//幅１０ｍｓ＋とりだしスタート時刻
+            var vWindowStart = vertical_current_lineMainPosplus;
+            lengthLimit = (int)((vRawXMax - checkText(textBoxRawXMin.Text)) * 20000.0 + vWindowStart);//幅１０ｍｓ＋とりだしスタート時刻
 
 
             // A zero-width window sets cursor 2 to 0, and the line is drawn at x 0.
