@@ -131,10 +131,10 @@ namespace MelleVik
 			xmax = checkText(textBoxFreqXMax.Text);
             // The X limits are scaled by EpXScale into the units compared with epKeikaTime and
             // stored truncated to int; the trace below uses the unrounded scaled limits.
-            epxMin = (int)(((float)this.EpXScale) * xmin);
-            epxMax = (int)(((float)this.EpXScale) * xmax);
 			double epxMinD = ((float)this.EpXScale) * xmin;
 			double epxMaxD = ((float)this.EpXScale) * xmax;
+            epxMin = (int)epxMinD;
+            epxMax = (int)epxMaxD;
             // lscale is pixels per time unit. With width 500 and scaled limits 0 and 10 it is 50,
             // so a sample at time 4 sits at x 200.
             float lscale = (float)(PixelWidth / (epxMaxD - epxMinD));
