@@ -424,7 +424,7 @@ namespace MelleVik
         }
         /// <summary>
         /// Stops and clears the analog task. Returns 0 if a handle existed and 1 if not. The handle
-        /// is not reset to null, so a second call passes a handle that has already been cleared.
+        /// is reset to null, so a second call does nothing.
         /// </summary>
         unsafe public int TeisiAO()
         {
@@ -432,6 +432,7 @@ namespace MelleVik
             {
                 NativeMethods.DAQmxStopTask(taskHandleAnalog1);
                 NativeMethods.DAQmxClearTask(taskHandleAnalog1);
+                taskHandleAnalog1 = null;
 
                 // Keeps this object alive until the native call has returned.
                 GC.KeepAlive(this);
@@ -497,6 +498,7 @@ namespace MelleVik
                 NativeMethods.DAQmxStopTask(taskHandle1);
 
                 NativeMethods.DAQmxClearTask(taskHandle1);
+                taskHandle1 = null;
 
                 GC.KeepAlive(this);
 

@@ -44,6 +44,8 @@ namespace MED16.Tests
                 Assert.Equal(step1, output.Take(step1.Length));
                 Assert.Equal(step2, output.Skip(step1.Length).Take(step2.Length));
                 Assert.NotEqual(step1, step2);
+                // The stop released both tasks, so a later stop (the window's close) finds none.
+                Assert.Equal(new[] { 1, 1 }, new[] { acquisition.TeisiAO(), acquisition.Teisi() });
 
                 // The file holds 2 traces of 6 blocks, and the input's samples in millivolts at
                 // the electrode (the board sees them 100 times larger) less each channel's DC
