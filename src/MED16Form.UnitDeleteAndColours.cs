@@ -133,7 +133,7 @@ namespace MelleVik
                             }
 
                             pos += len4;
-                            step.AryLengthS1[n] = (len4 - negPulseLen) + len3;
+                            step.AryLengthS1[newIndex] = (len4 - negPulseLen) + len3;
                             step.PulseConfigS1[newIndex] = item;
                             newIndex++;
                         }
@@ -275,7 +275,7 @@ namespace MelleVik
                             }
 
                             pos += len4;
-                            step.AryLengthS2[n] = (len4 - negPulseLen) + len3;
+                            step.AryLengthS2[newIndex] = (len4 - negPulseLen) + len3;
                             step.PulseConfigS2[newIndex] = item;
                             newIndex++;
                         }

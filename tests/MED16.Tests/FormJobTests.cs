@@ -101,6 +101,7 @@ namespace MED16.Tests
                 form.Press("buttonDeleteStep1");
                 Assert.Equal(80, step1.PulseAmplitudeAry.Length);
                 Assert.Equal(new[] { 12f, 0f, 5f }, step1.PulseAmplitudeAry.At(0, 20, 40));
+                Assert.Equal(new[] { 40, 40 }, step1.AryLengthS1.Take(2));
                 Assert.Equal("2", unit.Text);
                 Assert.Equal("5", intensity.Text);
 
