@@ -1433,7 +1433,7 @@ namespace MelleVik
         /// in bits of conversionFactor, epKeikaTime the trace start in ms, once the block reaching
         /// the later cursor (or the trace's last block) is in. While rectf is set the points are
         /// exported: CSV through WriteCSV when csvExportOn, or 16-bit shorts (the selected
-        /// channels of each point, in bits of conversionFactor) to file when shortExportOn, to
+        /// channels the file holds, of each point, in bits of conversionFactor) to file when shortExportOn, to
         /// what fileopen opened. setFilter, setThresh and setEP must have been called.
         /// </summary>
         public unsafe void readData()
@@ -1537,7 +1537,7 @@ namespace MelleVik
                     {
                         for (int ch = 0; ch < 16; ch++)
                         {
-                            if (ACSelectary[ch] == 1)
+                            if (ACSelectary[ch] == 1 && chIndex[ch] != 255)
                             {
                                 shortAry[n++] = toShort(aryData[(int)chIndex[ch] + j] * shortRate);
                             }
@@ -1629,8 +1629,8 @@ namespace MelleVik
          */
         public void WriteCSV(int datapoints)
         {
-            // Writes one line per sample, holding each selected channel among the first 16 with 10
-            // decimal places.
+            // Writes one line per sample, holding each selected channel among the first 16 that the
+            // file holds, with 10 decimal places.
             try
             {
 
@@ -1639,7 +1639,7 @@ namespace MelleVik
 
                     for (int _i = 0; _i < 16; _i++)
                     {
-                        if (ACSelectary[_i] == 1)
+                        if (ACSelectary[_i] == 1 && chIndex[_i] != 255)
                         {
                             string dataString = aryData[(int)chIndex[_i] + _j].ToString("0.0000000000") + ",";
                             ExportWriter.Write(dataString);

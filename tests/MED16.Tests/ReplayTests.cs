@@ -31,11 +31,11 @@ namespace MED16.Tests
             form.Dispose();
         }
 
-        /// <summary>Replay, then Open with the recorded file chosen in the dialog, or the dialog cancelled.</summary>
-        private void Open(bool choose = true)
+        /// <summary>Replay, then Open with the recorded file (or path) chosen in the dialog, or the dialog cancelled.</summary>
+        private void Open(bool choose = true, string path = null)
         {
             if (form.Get<byte>("ReplayMode") == 0) form.Get<Button>("toolStripButtonSwitch").PerformClick();
-            form.Get<OpenFileDialog>("openFileDialog1").FileName = recorded.Path;
+            form.Get<OpenFileDialog>("openFileDialog1").FileName = path ?? recorded.Path;
             using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 user.Tick += (sender, e) =>
@@ -224,6 +224,22 @@ namespace MED16.Tests
                 Assert.Equal(20000 * 2 * 2, shorts.Length);
                 Assert.InRange(BitConverter.ToInt16(shorts, 1000 * 4), -1640, -1620);
                 Assert.Equal(2, dialogs.Shown.Count);
+
+                // A file without channel 16 (its header flag 0): choosing its grey button adds
+                // nothing to either export.
+                byte[] fifteen = File.ReadAllBytes(recorded.Path);
+                fifteen[41 + 15] = 0;
+                File.WriteAllBytes(Path.Combine(recorded.Folder, "fifteen.endat"), fifteen);
+                Open(true, Path.Combine(recorded.Folder, "fifteen.endat"));
+                form.Get<Button>("buttonCh16rep").PerformClick();
+                form.Get<TextBox>("textBoxTraceFrom").Text = "2";
+                rec.PerformClick();
+                Assert.Equal(20000 * 2 * 2, File.ReadAllBytes(Path.Combine(recorded.Folder, "out.short")).Length);
+                format.Text = "CSV";
+                rec.PerformClick();
+                lines = File.ReadAllLines(Path.Combine(recorded.Folder, "out.csv"));
+                Assert.Equal(20000, lines.Length);
+                Assert.All(lines, line => Assert.Equal(2, line.TrimEnd(',').Split(',').Length));
             }
         }
 
