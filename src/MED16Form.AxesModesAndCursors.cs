@@ -702,10 +702,11 @@ namespace MelleVik
                         //縦／（最大値－最小値）
                         var Yscl = (float)(poyh / pnl);
 
-                        // A new OpenGLSimpleAdapter is built on the panel handle on every move.
-                        // All GL calls up to EndRender draw into it.
+                        // A new OpenGLSimpleAdapter is built on the panel's device context on every
+                        // move. All GL calls up to EndRender draw into it; the DC is then released.
                         IntPtr handle1 = panelRawDataUp.Handle;
-                        GLAdapterSelectch = new OpenGLSimpleAdapter(GetDC(handle1.ToPointer()));
+                        IntPtr dc1 = GetDC(handle1.ToPointer());
+                        GLAdapterSelectch = new OpenGLSimpleAdapter(dc1);
 
                         //描画開始
                         GLAdapterSelectch.BeginRender();
@@ -926,6 +927,7 @@ namespace MelleVik
                         }
                         // All GL drawing for this move must come before EndRender.
                         GLAdapterSelectch.EndRender();
+                        ReleaseDC(handle1, dc1);
 
                         //表示
                         textBoxThreshold.Text = ((float)yMThreshAry[reader.selectch]).ToString("F3");
@@ -1049,7 +1051,8 @@ namespace MelleVik
                         var Yscl = (float)(poyh / pnl);
 
                         IntPtr handle = panelRawDataUp.Handle;
-                        GLAdapterSelectch = new OpenGLSimpleAdapter(GetDC(handle.ToPointer()));
+                        IntPtr dc = GetDC(handle.ToPointer());
+                        GLAdapterSelectch = new OpenGLSimpleAdapter(dc);
 
                         //描画開始
                         GLAdapterSelectch.BeginRender();
@@ -1278,6 +1281,7 @@ namespace MelleVik
                         // Unlike the replay branch, the live branch ends here without redrawing
                         // the tick and label picture.
                         GLAdapterSelectch.EndRender();
+                        ReleaseDC(handle, dc);
 
                         //表示
                         textBoxThreshold.Text = ((float)yMThreshAry[selectCh]).ToString("F3");
