@@ -1433,8 +1433,9 @@ namespace MelleVik
         /// in bits of conversionFactor, epKeikaTime the trace start in ms, once the block reaching
         /// the later cursor (or the trace's last block) is in. While rectf is set the points are
         /// exported: CSV through WriteCSV when csvExportOn, or 16-bit shorts (the selected
-        /// channels the file holds, of each point, in bits of conversionFactor) to file when shortExportOn, to
-        /// what fileopen opened. setFilter, setThresh and setEP must have been called.
+        /// channels the file holds, of each point, in bits of conversionFactor) to file when
+        /// shortExportOn, to what fileopen opened. setFilter, setThresh and setEP must have been
+        /// called.
         /// </summary>
         public unsafe void readData()
         {
